@@ -1,0 +1,13 @@
+using System;
+using Boo.Lang.Runtime;
+using UnityScript.Lang;
+using UnityEngine;
+
+[Serializable]
+public class CamCharacterPortrait : MonoBehaviour
+{
+    public virtual void Start()
+    {
+        camera.pixelRect = new Rect(Screen.width, Screen.height, Screen.width, Screen.height);
+    }
+}

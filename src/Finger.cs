@@ -1,0 +1,31 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class Finger : MonoBehaviour
+{
+	public Texture finger;
+	private Arrays ArrayStorer;
+
+	public virtual void Start()
+	{
+		ArrayStorer = (Arrays)UnityEngine.Object.FindObjectOfType(typeof(Arrays));
+	}
+
+	public virtual void Update()
+	{
+		bool selected = true;
+		for (int i = 0; i < ArrayStorer.targets.Length; i++)
+		{
+			if (((Character)ArrayStorer.targets[i].GetComponent(typeof(Character))).Selected == selected)
+			{
+				UnityEngine.Object.Destroy(base.gameObject);
+			}
+		}
+	}
+
+	public virtual void OnGUI()
+	{
+		GUI.DrawTexture(new Rect(0, (float)Screen.height - (float)Screen.width * 0.15f + Mathf.Sin(Time.time * 10) * ((float)Screen.width * 0.05f), (float)Screen.width * 0.2f, (float)Screen.width * 0.2f), finger);
+	}
+}

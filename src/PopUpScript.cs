@@ -1,0 +1,54 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class PopUpScript : MonoBehaviour
+{
+    public Vector3 StartingScale;
+    public bool IsCar;
+    public bool RandomY;
+    public bool FixY;
+
+    public PopUpScript()
+    {
+    }
+
+    public virtual void Start()
+    {
+        bool flag = true;
+        if (FixY == flag)
+        {
+            float num = base.transform.eulerAngles.y - 90;
+            Vector3 vector = base.transform.eulerAngles;
+            vector.y = num;
+            Vector3 vector2 = vector;
+            base.transform.eulerAngles = vector2;
+        }
+        if (RandomY == flag)
+        {
+            base.transform.localScale = base.transform.localScale * UnityEngine.Random.Range(0.5f, 1.5f);
+        }
+        StartingScale = base.transform.localScale;
+        base.transform.localScale = new Vector3(0, 0, 0);
+    }
+
+    public virtual void Update()
+    {
+        bool flag = true;
+        if (base.transform.localScale.x < StartingScale.x)
+        {
+            base.transform.localScale = base.transform.localScale + StartingScale * Time.deltaTime * 3;
+            return;
+        }
+        base.transform.localScale = StartingScale;
+        if (IsCar == flag)
+        {
+            ((GoToMap)gameObject.GetComponent(typeof(GoToMap))).enabled = true;
+        }
+        UnityEngine.Object.Destroy(this);
+    }
+
+    public virtual void Main()
+    {
+    }
+}
