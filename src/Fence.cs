@@ -1,0 +1,8 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class Fence : MonoBehaviour
+{
+	public float Health;
+}

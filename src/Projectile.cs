@@ -1,0 +1,9 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class Projectile : MonoBehaviour
+{
+	public GameObject Target;
+	public float Damage;
+}

@@ -1,0 +1,9 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class Rope : MonoBehaviour
+{
+	public Transform Civilian;
+	public Transform HeliCopter;
+}
