@@ -12,15 +12,12 @@ public static partial class Scenes
 	public static readonly string[] Levels = { "Level_Waves", "Level_Timed", "Level_SupplyRun", "Level_FenceFix", "Level_Rescue", "Level_Defend", "CarMission" };
 	public static readonly string[] ClassNames = { "Cop", "Runner", "Redneck", "Mechanic", "Farmer", "Medic", "Chemical", "Army" };
 
-	static readonly Dictionary<string, Action> builders = new Dictionary<string, Action>
-	{
-		["MainMenu"] = MainMenu,
-	};
-
+	// Each scene is the method named Scene_ and the scene's name.
 	public static bool Build(string name)
 	{
-		if (!builders.TryGetValue(name, out Action build)) return false;
-		build();
+		var build = typeof(Scenes).GetMethod("Scene_" + name, System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public);
+		if (build == null) return false;
+		build.Invoke(null, null);
 		return true;
 	}
 
@@ -69,7 +66,7 @@ public static partial class Scenes
 		return l;
 	}
 
-	static void MainMenu()
+	static void Scene_MainMenu()
 	{
 		Camera cam = MainCamera(new Vector3(0, 8, -12), new Vector3(20, 0, 0));
 		var menuCam = Add<MainMenuCamera>(cam.gameObject);
@@ -119,5 +116,117 @@ public static partial class Scenes
 		GameObject ad = Obj("AdBanner", new Vector3(0, 4.5f, -4), "Ad");
 		Box(ad, new Vector3(4, 1, 0.2f), Vector3.zero);
 		Add<AdGGA>(ad);
+	}
+
+	// The world of a level: a 32 x 32 ground on the grid's cells, seen from above and behind.
+	public static Arrays ArraysObject(int lvl)
+	{
+		var a = Add<Arrays>(Obj("Arrays", Vector3.zero, "Arrays"));
+		a.LoadingAnimation = Loading();
+		a.lvl = lvl;
+		Add<Light>(Obj("Light", new Vector3(0, 10, 0)));
+		return a;
+	}
+
+	public static Camera LevelCamera(Vector3 position)
+	{
+		Camera cam = MainCamera(position, new Vector3(63.4f, 0, 0));
+		var behavior = Add<CameraBehavior>(cam.gameObject);
+		behavior.TargetCenterRotation = Obj("CameraCenter", new Vector3(16, 0, 16));
+		return cam;
+	}
+
+	// The ground. Its collider is off while GridCheck reads the obstacles, and flat once the grid is done.
+	public static GameObject Terrain()
+	{
+		GameObject t = Obj("Terrain", new Vector3(16, 0, 16), "Terrain");
+		t.transform.rotation = Quaternion.Euler(90, 0, 0);
+		t.transform.localScale = new Vector3(8, 8, 1);
+		Box(t, new Vector3(4, 4, 1), Vector3.zero).enabled = false;
+		return t;
+	}
+
+	public static GameObject Obstacle(string name, Vector3 position, Vector3 size, string tag = "Untagged")
+	{
+		GameObject o = Obj(name, position, tag);
+		Box(o, size, new Vector3(0, size.y / 2, 0));
+		return o;
+	}
+
+	// A squad unit of class ClassNames[cls], as PlayerSpawner, Tutorial and MapCamera instantiate it.
+	public static GameObject Unit(int cls)
+	{
+		string name = ClassNames[cls];
+		GameObject g = Prefab(name, "Player");
+		var c = Add<Character>(g);
+		c.Name = name;
+		c.Audio_BlaBla = Clips("blabla", 6);
+		var animator = Add<Animator>(g);
+		Add<AudioSource>(g);
+		Box(g, new Vector3(0.6f, 1.2f, 0.6f), new Vector3(0, 1.4f, 0));
+		var s = Add<PlayerStats>(g);
+		s.MoveSpeed = name == "Runner" ? 2f : 1.5f;
+		s.AudioAbility = Clip("ability");
+		s.ButtonAudio = Clip("button");
+		s.ClassPic = Tex("portrait-" + name);
+		s.Background = Texs("sheet", 11);
+		s.newAbilityBar = Texs("bar", 1);
+		s.Plank = Tex("plank");
+		s.AbilityTexture1 = Texs("ability1-", 3);
+		s.AbilityTexture2 = Texs("ability2-", 3);
+		s.PickAbility = En("Pick an ability");
+		s.ClassName = En(name);
+		s.Rank = En("Rank");
+		s.Stats = En("Stats");
+		s.Health = En("Health");
+		s.Damage = En("Damage");
+		s.AtackSpeed = En("Attack Speed");
+		s.Range = En("Range");
+		s.Back = En("Back");
+		s.Experience = En("XP");
+		s.AbilityTitle = En("Training");
+		s.Abilitylvl1 = En("Tougher: more health");
+		s.Abilitylvl2 = En("Quicker: attacks faster");
+		s.Abilitylvl3 = En("Veteran: hits harder");
+		s.Ability2Title = En(name + " Skills");
+		s.Ability2lvl1 = En("Skill 1");
+		s.Ability2lvl2 = En("Skill 2");
+		s.Ability2lvl3 = En("Skill 3");
+		var weapon = Add<WeaponRotationControll>(Obj("Weapon", new Vector3(0.2f, 1.2f, 0.2f), "Untagged", g.transform));
+		weapon.AnimatorScript = animator;
+		weapon.Rotations = new[] { new Vector3(0, 0, 0), new Vector3(10, 0, 0), new Vector3(-20, 0, 0) };
+		weapon.Position = new[] { new Vector3(0.2f, 1.2f, 0.2f), new Vector3(0.2f, 1.1f, 0.3f), new Vector3(0.2f, 1.3f, 0.4f) };
+		return g;
+	}
+
+	public static GameObject[] Units() => Enumerable.Range(0, ClassNames.Length).Select(Unit).ToArray();
+	public static Texture[] Portraits() => ClassNames.Select(n => (Texture)Tex("portrait-" + n)).ToArray();
+
+	// A walking zombie, as SpawnPoint and the mouther instantiate it.
+	public static GameObject Zombie(string name, float health, float damage, float moveSpeed, float exp)
+	{
+		GameObject g = Prefab(name, "Enemy");
+		var z = Add<Zombie>(g);
+		z.health = health;
+		z.Damage = damage;
+		z.AtackSpeed = 1.5f;
+		z.MoveSpeed = moveSpeed;
+		z.Exp = exp;
+		z.AtackRange = 0.8f;
+		z.WalkAnimationName = "Zombie_Walk";
+		z.Audio_FootStep = Clips("step", 2);
+		z.TextureMat = new[] { new Material { name = "zombie-skin" } };
+		GameObject body = Obj("Body", Vector3.zero, "Body", g.transform);
+		Add<Animation>(body);
+		Add<Renderer>(body);
+		z.AnimationPart = body.transform;
+		GameObject death = Prefab("ZombieDeath");
+		Add<AudioSource>(death);
+		z.DeathAnim = death;
+		GameObject text = Prefab("DamageText");
+		Add<Renderer>(text);
+		Add<SetSortingLayer>(text);
+		z.DamageText = Add<Animator>(text);
+		return g;
 	}
 }
