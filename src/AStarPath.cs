@@ -50,12 +50,13 @@ public class AStarPath : MonoBehaviour
 			if (current.x == Target.x && current.y == Target.y)
 			{
 				Done = true;
-				path = new Vector3[Closed.Length];
+				NodeClass[] route = Route(current);
+				path = new Vector3[route.Length];
 				for (int j = 0; j < path.Length; j++)
 				{
-					UnityEngine.Debug.DrawLine(new Vector3(Closed[j].x * GridSquareSize, 0, Closed[j].y * GridSquareSize), new Vector3(Closed[j].x * GridSquareSize, 0, Closed[j].y * GridSquareSize) + new Vector3(0, 1, 0), new Color(1, 0, 0), 5, false);
-					path[j].x = Closed[j].x * GridSquareSize;
-					path[j].y = Closed[j].y * GridSquareSize;
+					UnityEngine.Debug.DrawLine(new Vector3(route[j].x * GridSquareSize, 0, route[j].y * GridSquareSize), new Vector3(route[j].x * GridSquareSize, 0, route[j].y * GridSquareSize) + new Vector3(0, 1, 0), new Color(1, 0, 0), 5, false);
+					path[j].x = route[j].x * GridSquareSize;
+					path[j].z = route[j].y * GridSquareSize;
 				}
 			}
 			openList.splice(lowestIndex, 1);
@@ -116,6 +117,21 @@ public class AStarPath : MonoBehaviour
 				}
 			}
 		}
+	}
+
+	// The route from the start to this node, back through the parents the search recorded in Closed.
+	public virtual NodeClass[] Route(NodeClass node)
+	{
+		UnityScript.Lang.Array route = new UnityScript.Lang.Array();
+		route.Push(node);
+		while (node.parent_index >= 0)
+		{
+			node = Closed[node.parent_index];
+			route.Push(node);
+		}
+		NodeClass[] nodes = (route.ToBuiltin(typeof(NodeClass))) as NodeClass[];
+		System.Array.Reverse(nodes);
+		return nodes;
 	}
 
 	public virtual float heuristic(NodeClass current_node, NodeClass destination)

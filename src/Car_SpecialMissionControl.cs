@@ -49,6 +49,7 @@ public class Car_SpecialMissionControl : MonoBehaviour
 			StartCoroutine(LoadSpawn()); 
 			LoadedSpawn = true;
 		}
+		if(Grid.done == true) SpawnTargets();
 
 		if(LoadedSpawn == true)
 		{

@@ -5,4 +5,11 @@ using UnityEngine;
 public class ShadowKillSelf : MonoBehaviour
 {
 	public GameObject Owner;
+
+	// The shadow goes with its owner.
+	public virtual void Update()
+	{
+		if (Owner == null)
+			Destroy(gameObject);
+	}
 }

@@ -31,9 +31,14 @@ public class Tutorial : MonoBehaviour
 					ClassSelected = (GameObject)Instantiate(Classes[0],transform.position,transform.rotation);
 				}
 
-				if (split[1] == "Hunter")
+				if (split[1] == "Runner")
 				{
 					ClassSelected = (GameObject)Instantiate(Classes[1],transform.position,transform.rotation);
+				}
+
+				if (split[1] == "Redneck")
+				{
+					ClassSelected = (GameObject)Instantiate(Classes[2],transform.position,transform.rotation);
 				}
 
 				Character c = (Character)ClassSelected.GetComponent(typeof(Character));

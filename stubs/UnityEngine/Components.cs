@@ -34,9 +34,10 @@ namespace UnityEngine
 		{
 			get
 			{
+				Camera first = null;
 				foreach (GameObject g in GameObject.FindGameObjectsWithTag("MainCamera"))
-					if (g.GetComponent(typeof(Camera)) is Camera c && c.enabled) return c;
-				return null;
+					if (g.GetComponent(typeof(Camera)) is Camera c && c.enabled && (first == null || g.shownAt < first.go.shownAt)) first = c;
+				return first;
 			}
 		}
 

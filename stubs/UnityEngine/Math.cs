@@ -94,7 +94,7 @@ namespace UnityEngine
 			set { q = Euler(value).q; }
 		}
 
-		static float Wrap(float a) { a %= 360f; if (a < 0) a += 360f; return a >= 359.9999f ? 0 : a; }
+		static float Wrap(float a) { a %= 360f; if (a < 0) a += 360f; return a >= 359.9999f ? 0 : a + 0f; }
 
 		public static Quaternion Lerp(Quaternion a, Quaternion b, float t)
 		{

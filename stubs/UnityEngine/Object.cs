@@ -55,6 +55,9 @@ namespace UnityEngine
 		internal bool activeSelf = true;
 		internal bool isPrefab;
 		string objectTag = "Untagged";
+		// When it was made or last switched on: Unity lists cameras in the order they were enabled (Camera.main).
+		static long shownCount;
+		internal long shownAt = ++shownCount;
 
 		public GameObject(string name)
 		{
@@ -88,6 +91,7 @@ namespace UnityEngine
 			if (activeSelf == value) return;
 			activeSelf = value;
 			if (!InScene) return;
+			if (value) foreach (GameObject g in Live.Tree(this)) g.shownAt = ++shownCount;
 			if (value) Live.AwakeTree(this);
 			else foreach (GameObject g in Live.Tree(this)) foreach (Component c in g.components) if (c is MonoBehaviour m) m.routines.Clear();
 		}
