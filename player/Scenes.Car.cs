@@ -134,11 +134,7 @@ public static partial class Scenes
 
 		// The special mission's level, off until a crash turns it on.
 		Terrain();
-		var grid = Add<GridCheck>(Obj("GridCheck", Vector3.zero));
-		grid.GridSquareSize = 1;
-		grid.GridSize = 32;
-		grid.GridList = new bool[32 * 32];
-		grid.enabled = false;
+		Grid(Obj("GridCheck", Vector3.zero)).enabled = false;
 		Obstacle("Bus", new Vector3(8, 0, 6), new Vector3(3, 1, 1));
 		Obstacle("Barricade", new Vector3(20, 0, 14), new Vector3(1, 1, 4));
 		Obstacle("Truck", new Vector3(12, 0, 22), new Vector3(4, 1, 2));
@@ -151,18 +147,8 @@ public static partial class Scenes
 		clock.isTimeBased = true;
 		clock.enabled = false;
 
-		var spawner = Add<PlayerSpawner>(Obj("PlayerSpawner", new Vector3(5, 0, 4)));
-		Add<AudioSource>(spawner.gameObject);
-		spawner.LoadingAnimation = game.LoadingAnimation;
-		spawner.Classes = Units();
-		spawner.CharTextures = Portraits();
-		spawner.Players = new GameObject[100];
-		spawner.CharPortraits = new Texture[100];
-		spawner.TexturesExtra = Texs("hud", 11);
-		spawner.HealthBar = Tex("health-bar");
-		spawner.Numbers = Tex2s("number", 5);
+		PlayerSpawner spawner = Squad(Obj("PlayerSpawner", new Vector3(5, 0, 4)));
 		spawner.Hint = En("The car is wrecked: hold out until it runs again.");
-		spawner.SelectSounds = Clips("select", 4);
 		spawner.enabled = false;
 
 		var control = Add<Car_SpecialMissionControl>(Obj("SpecialMission", Vector3.zero));

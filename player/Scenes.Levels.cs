@@ -17,24 +17,11 @@ public static partial class Scenes
 		Add<CameraTargetPos>(Obj("CameraTarget", cam.transform.position, "Untagged", cam.transform));
 		Terrain();
 		GameObject g = Obj("Grid", Vector3.zero);
-		var grid = Add<GridCheck>(g);
-		grid.GridSquareSize = 1;
-		grid.GridSize = 32;
-		grid.GridList = new bool[1024];
+		GridCheck grid = Grid(g);
 		Add<GetObjectsAndCombine>(g);
 
-		var s = Add<PlayerSpawner>(Obj("PlayerSpawner", LevelStart, "Untagged", Obj("Level", Vector3.zero).transform));
-		Add<AudioSource>(s.gameObject);
-		s.LoadingAnimation = Loading();
-		s.SelectSounds = Clips("select", 4);
-		s.Classes = Units();
-		s.CharTextures = Portraits();
-		s.CharPortraits = new Texture[100];
-		s.Players = new GameObject[100];
-		s.TexturesExtra = Texs("hud", 11);
-		s.Numbers = Tex2s("number", 5);
+		PlayerSpawner s = Squad(Obj("PlayerSpawner", LevelStart, "Untagged", Obj("Level", Vector3.zero).transform));
 		s.Wave = Tex2s("wave", 8);
-		s.HealthBar = Tex("healthbar");
 		s.SupliesWord = En("Supplies");
 		s.Hint = new[] { "Tap a portrait to select a survivor, then tap the ground to send them there.", "Double tap a portrait to find that survivor." };
 

@@ -44,29 +44,15 @@ public static partial class Scenes
 	{
 		ArraysObject(0);
 		Terrain();
-		var grid = Add<GridCheck>(Obj("Grid", Vector3.zero));
-		grid.IsMainBase = true;
-		grid.GridSquareSize = 1;
-		grid.GridSize = 32;
-		grid.GridList = new bool[32 * 32];
+		Grid(Obj("Grid", Vector3.zero)).IsMainBase = true;
 		Add<GoToMap>(Obj("GoToMap", Vector3.zero));
 		// PlayerSpawner's HUD reads the level's clock in the base too; at 10 its count-down beeps stay silent.
 		Add<RandomLevel>(Obj("Level", Vector3.zero)).TimeBasedTimer = 10;
 		LevelCamera(new Vector3(16, 12, 2));
 
-		GameObject spawnerObj = Obj("PlayerSpawner", new Vector3(16, 0, 8));
-		Add<AudioSource>(spawnerObj);
-		var spawner = Add<PlayerSpawner>(spawnerObj);
+		PlayerSpawner spawner = Squad(Obj("PlayerSpawner", new Vector3(16, 0, 8)));
 		spawner.MainBase = true;
-		spawner.Classes = Units();
-		spawner.CharTextures = Portraits();
-		spawner.CharPortraits = new Texture[100];
-		spawner.Players = new GameObject[100];
-		spawner.TexturesExtra = Texs("hud", 11);
-		spawner.Numbers = Tex2s("number", 5);
 		spawner.Hint = En("Tap a portrait to see the unit's sheet.");
-		spawner.SelectSounds = Clips("select", 4);
-		spawner.LoadingAnimation = Loading();
 
 		// The squad wanders between these points and stops to talk when two meet.
 		foreach (var p in new[] { new Vector3(8, 0, 14), new Vector3(24, 0, 14), new Vector3(16, 0, 22), new Vector3(22, 0, 24) })

@@ -7,10 +7,7 @@ public static partial class Scenes
 	static void Scene_Tutorial()
 	{
 		Terrain();
-		var grid = Add<GridCheck>(Obj("GridCheck", Vector3.zero));
-		grid.GridSquareSize = 1;
-		grid.GridSize = 32;
-		grid.GridList = new bool[32 * 32];
+		Grid(Obj("GridCheck", Vector3.zero));
 		ArraysObject(0);
 		Obstacle("Wall", new Vector3(11, 0, 12), new Vector3(4, 1, 1));
 		Obstacle("Crates", new Vector3(20, 0, 8), new Vector3(2, 1, 2));

@@ -146,6 +146,33 @@ public static partial class Scenes
 		return t;
 	}
 
+	// The grid GridCheck reads the level into: 32 x 32 cells of 1.
+	public static GridCheck Grid(GameObject g)
+	{
+		var grid = Add<GridCheck>(g);
+		grid.GridSquareSize = 1;
+		grid.GridSize = 32;
+		grid.GridList = new bool[32 * 32];
+		return grid;
+	}
+
+	// The squad's spawner and HUD, as the levels and the base have them.
+	public static PlayerSpawner Squad(GameObject g)
+	{
+		Add<AudioSource>(g);
+		var s = Add<PlayerSpawner>(g);
+		s.LoadingAnimation = Loading();
+		s.SelectSounds = Clips("select", 4);
+		s.Classes = Units();
+		s.CharTextures = Portraits();
+		s.CharPortraits = new Texture[100];
+		s.Players = new GameObject[100];
+		s.TexturesExtra = Texs("hud", 11);
+		s.Numbers = Tex2s("number", 5);
+		s.HealthBar = Tex("healthbar");
+		return s;
+	}
+
 	public static GameObject Obstacle(string name, Vector3 position, Vector3 size, string tag = "Untagged")
 	{
 		GameObject o = Obj(name, position, tag);

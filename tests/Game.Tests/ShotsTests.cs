@@ -47,6 +47,16 @@ public class ShotsTests
 		Assert.Equal(new[] { "bullet", "missile" }, kinds.OrderBy(k => k));
 		Assert.True(shot > 100 && healed > 0 && lobbed > 0 && pecked > 0, $"shot {shot} healed {healed} lobbed {lobbed} pecked {pecked}");
 
+		// The Mechanic (Range 0: he hits nothing himself) lends his damage to the turrets put down in the defend
+		// level, and earns the Exp of what they kill.
+		Play.Start("Level_Defend", ("Player0", "zCopz400z0z1z8z0z0z400z0z0"), ("Player1", "zMechanicz400z9z1z0z0z0z400z0z0"), ("CurrentTeam", "0z1z"));
+		Engine.Run(20);
+		Character mechanic = All<Character>().Single(c => c.Name == "Mechanic");
+		Assert.NotEmpty(All<TurretControlls>());
+		Assert.All(All<TurretControlls>(), t => Assert.Equal(9, t.Damage));
+		for (int i = 0; i < 60 && mechanic.Experience == 0; i++) Engine.Run(1);
+		Assert.True(mechanic.Experience > 0);
+
 		Play.Start("Level_Timed", squad);
 		Engine.Run(20);
 		Zombie mouther = All<Zombie>().Single(z => z.IsMouther);
