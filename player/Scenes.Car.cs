@@ -88,18 +88,6 @@ public static partial class Scenes
 		return g;
 	}
 
-	static GameObject TargetSupplies()
-	{
-		GameObject g = Prefab("SupplyDrop", "Supplies");
-		var s = Add<Suplies>(g);
-		Add<AudioSource>(g);
-		s.SupliesWorth = 2;
-		s.GFX = Obj("Crate", Vector3.zero, "Untagged", g.transform);
-		s.SupplieIcon = Prefab("SuppliesIcon");
-		Add<SuppliesGoTop>(s.SupplieIcon).Icon = Tex("supplies-icon");
-		return g;
-	}
-
 	static void Scene_CarMission()
 	{
 		ArraysObject(8);
@@ -158,8 +146,10 @@ public static partial class Scenes
 		control.Car_Target = Obj("CarTarget", new Vector3(1, 0, 1));
 		control.OldCamera = oldCamera;
 		control.NTargets = 2;
-		GameObject drop = TargetSupplies();
-		control.TargetPickUp = new[] { drop, drop };
+		// What the squad puts down around the wreck: a turret and a barricade (CarMission_Camera clears both after).
+		GameObject barricade = Prefab("Barricade", "AtackableTargets");
+		Add<AtackableTarget>(barricade).Health = 40;
+		control.TargetPickUp = new[] { Engine.Prefab(GunTurret(Vector3.zero)), barricade };
 		control.enabled = false;
 	}
 }

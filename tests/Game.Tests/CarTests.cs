@@ -105,14 +105,16 @@ public class CarTests
 		Assert.True(Game.SpecialMission);
 		Assert.Single(Engine.Objects("Player"), g => g.name == "Cop(Clone)");
 		Engine.Run(3);
-		Assert.Equal(2, Engine.Objects("Supplies").Count(g => g.name == "SupplyDrop(Clone)"));
+		Assert.Single(Engine.Objects("Turret"));
+		Assert.Single(Engine.Objects("AtackableTargets"));
 		int before = int.Parse(Label("Timer:").Substring(6));
 		Engine.Run(10);
 		Assert.InRange(before - int.Parse(Label("Timer:").Substring(6)), 9, 11);
 		Assert.Empty(Engine.Errors);
 
-		// The frames after the squad is removed throw in Zombie.getTarget and Suplies.Update (first-commit code).
+		// The frames after the squad is removed throw in Zombie.getTarget (first-commit code, as in Unity).
 		Until(() => !Game.GameOver);
+		Assert.Empty(Engine.Objects("Turret"));
 		Assert.Equal(10, Game.Speed);
 		Assert.NotNull(Camera.main.GetComponent<CarMission_Camera>());
 		Assert.Empty(Engine.Objects("Player"));
@@ -128,9 +130,11 @@ public class CarTests
 	[Fact]
 	public void ASquadWipedOutInTheSpecialMissionLosesTheTripAndTheBaseLoads()
 	{
-		var log = Start(("Player0", "zCopz1z7z1z8z0z0z1z0z0"));
+		var log = Start();
 		Drive(10, dodge: true);
 		Until(() => Game.GameOver);
+		Until(() => ((Car_SpecialMissionControl)UnityEngine.Object.FindObjectOfType(typeof(Car_SpecialMissionControl))).SpawnDone);
+		Engine.Objects("Player")[0].GetComponent<Character>().Health = 0;
 		Until(() => Engine.Gui.Any(i => i.Text == "Level Lost"));
 		Until(() => log[^1] == "loaded MainBase");
 		Assert.Equal(3, PlayerPrefs.GetInt("LvlProgress"));
