@@ -46,7 +46,7 @@ public class GoToMap : MonoBehaviour
 			int lvl = ((Arrays)FindObjectOfType(typeof(Arrays))).lvl;
 			if (LevelWon && lvl > PlayerPrefs.GetInt("LvlProgress"))
 				PlayerPrefs.SetInt("LvlProgress", lvl);
-			if (LevelWon && UnlockChar == "Unlock")
+			if (UnlockChar == "Unlock")
 			{
 				int i = 0;
 				while (PlayerPrefs.GetString("Player" + i).Length > 3)

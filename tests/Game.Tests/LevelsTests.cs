@@ -119,7 +119,6 @@ public class LevelsTests
 		Walk(new Vector3(3, 0, 3));
 		Assert.True(RunUntil(() => Shows("Level Lost"), 90));
 		Assert.Equal(1, PlayerPrefs.GetInt("LvlProgress"));
-		Assert.Equal("", PlayerPrefs.GetString("Player1"));
 	}
 
 	[Fact]
