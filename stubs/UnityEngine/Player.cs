@@ -67,7 +67,6 @@ namespace UnityEngine
 			{
 				case "left": return KeyCode.LeftArrow;
 				case "right": return KeyCode.RightArrow;
-				case "escape": case "esc": return KeyCode.Escape;
 			}
 			return Enum.Parse<KeyCode>(name, true);
 		}
