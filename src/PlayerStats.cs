@@ -424,6 +424,14 @@ public class PlayerStats : MonoBehaviour
 			path = checkComp.path;
 			UnityEngine.Object.Destroy((PathFind)GetComponent(typeof(PathFind)));
 		}
+		if (next == ((global::System.Array)path).Length - 1)
+		{
+			AnimatorScript.SetBool("Walk", false);
+			AnimatorScript.SetBool("Idle", true);
+			Target = null;
+			IdleTimer = Random.Range(0, 5);
+			IdleTimer += Random.Range(0, 5);
+		}
 		if (Extensions.get_length((global::System.Array)path) != 0 && next != Extensions.get_length((global::System.Array)path) && !(Vector3.Distance(transform.position, path[next]) < 0.05f))
 		{
 			AnimatorScript.SetBool("Walk", true);
@@ -435,14 +443,6 @@ public class PlayerStats : MonoBehaviour
 		else if (next != Extensions.get_length((global::System.Array)path))
 		{
 			next++;
-		}
-		if (next == ((global::System.Array)path).Length - 1)
-		{
-			AnimatorScript.SetBool("Walk", false);
-			AnimatorScript.SetBool("Idle", true);
-			Target = null;
-			IdleTimer = Random.Range(0, 5);
-			IdleTimer += Random.Range(0, 5);
 		}
 	}
 

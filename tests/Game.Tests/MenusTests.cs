@@ -188,6 +188,22 @@ public class MenusTests
 		Assert.Equal(0, Count("Survivor"));
 	}
 
+	[Fact]
+	public void ABaseUnitWhoseNextAItargetIsTheCellItStandsOnIdlesThenWalksOnToAnother()
+	{
+		Play.Start("MainBase", ("Player0", Cop), ("CurrentTeam", "0z"));
+		Engine.Run(1);
+		var unit = (PlayerStats)Object.FindObjectOfType(typeof(PlayerStats));
+		GameObject[] targets = GameObject.FindGameObjectsWithTag("AItarget");
+		unit.transform.position = targets[0].transform.position;
+		unit.TargetList = new[] { targets[0] };
+		for (int i = 0; i < 30 * 6 && (Time.timeSinceLevelLoad < 5 || unit.Target != null); i++) Engine.Frame();
+		Assert.True(unit.Target == null);
+		unit.TargetList = new[] { targets[1] };
+		for (int i = 0; i < 30 * 40 && Vector3.Distance(unit.transform.position, targets[1].transform.position) > 0.5f; i++) Engine.Frame();
+		Assert.InRange(Vector3.Distance(unit.transform.position, targets[1].transform.position), 0, 0.5f);
+	}
+
 	static List<string> Map(int supplies, int squad, string team, params (string, object)[] more)
 	{
 		var prefs = new List<(string, object)>(more) { ("Suplies", supplies), ("CurrentTeam", team) };
