@@ -126,7 +126,8 @@ public static partial class Scenes
 
 	static void Scene_Level_Timed()
 	{
-		Level(3, Kind(false, true, 30), "Against the clock", "Stay alive until the timer runs out.");
+		Level(3, Kind(false, true, 30), "Against the clock", "Stay alive until the timer runs out. More survivors wait in the store.");
+		((TutorialImgAndText)Object.FindObjectOfType(typeof(TutorialImgAndText))).TakeToStore = true;
 		GameObject crow = CrowEnemy();
 		Spawner(new Vector3(0, 0, 12), 0, true, new[] { Walker(), crow, crow });
 		Spawner(new Vector3(30, 0, 26), 0, true, new[] { Mouther() });

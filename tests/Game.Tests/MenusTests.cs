@@ -289,7 +289,7 @@ public class MenusTests
 	}
 
 	[Fact]
-	public void TheAdBannerAndTheSocialLinkOpenTheirPages()
+	public void TheAdBannerTheSocialLinkAndATutorialTextsStoreButtonOpenTheirPages()
 	{
 		var log = Play.Start("MainMenu");
 		Engine.Tap(240, 444);
@@ -297,5 +297,9 @@ public class MenusTests
 		Engine.Run(2);
 		Engine.Tap(240, 740);
 		Assert.Equal("OpenURL https://social.example/NorthwindPlays", log[^1]);
+		log = Play.Start("Level_Timed", ("Player0", Cop), ("CurrentTeam", "0z"), ("LvlProgress", 3));
+		Engine.Run(2);
+		Assert.True(Engine.Press("Go To The Store"));
+		Assert.Equal("OpenURL https://play.google.com/store/apps/details?id=com.example.tutorialgame&hl=en_GB", log[^1]);
 	}
 }
