@@ -98,6 +98,20 @@ public static partial class Scenes
 		GridCheck grid = Level(2, Kind(true), "Waves", "Hold out until every wave is cleared.");
 		GameObject walker = Walker(), crow = CrowEnemy();
 		Add<AddShadow>(walker).Shadow = ShadowPrefab();
+
+		// A Mechanic waits here until a squad member comes by; once Player1 is saved he is gone. He is a standing unit
+		// (tagged "Player", with a living Character), as UnlockCharacter and every reader of Arrays.targets take him.
+		if (PlayerPrefs.GetString("Player1").Length <= 3)
+		{
+			var survivor = (GameObject)Object.Instantiate(Unit(3), new Vector3(20, 0, 11), Quaternion.Euler(0, 0, 0));
+			var character = (Character)survivor.GetComponent(typeof(Character));
+			character.MaxHealth = 15;
+			character.Health = 15;
+			var unlock = Add<UnlockCharacter>(survivor);
+			unlock.WichCharacter = 3;
+			unlock.PlayerSpawn = (PlayerSpawner)Object.FindObjectOfType(typeof(PlayerSpawner));
+			unlock.Target = Obj("UnlockMarker", new Vector3(20, 2.5f, 11));
+		}
 		Spawner(new Vector3(0, 0, 20), 1, false, new[] { walker, walker, RangedZombie() }, new[] { HealerZombie(), walker, walker });
 		Spawner(new Vector3(30, 0, 24), 1, false, new[] { walker, crow }, new[] { crow, crow, walker });
 		GunTurret(new Vector3(13, 0, 14));

@@ -61,15 +61,6 @@ public static partial class Scenes
 		GameObject stack = Obj("SupliesStack", new Vector3(3, 0, 3));
 		Add<SupliesStack>(stack).SupliesModel = Prefab("SupliesModel");
 
-		// A survivor waits on the way to the last AItarget until a squad member comes by; once Player1 is saved he is gone.
-		if (PlayerPrefs.GetString("Player1").Length <= 3)
-		{
-			GameObject survivor = Obj("Survivor", new Vector3(23, 0, 22));
-			var unlock = Add<UnlockCharacter>(survivor);
-			unlock.WichCharacter = 3;
-			unlock.PlayerSpawn = spawner;
-			unlock.Target = Obj("UnlockMarker", new Vector3(23, 2.5f, 22));
-		}
 	}
 
 	// Stands in for the camera's "load" animation clip, which sets CharScreenLoaded once the screen has faded.

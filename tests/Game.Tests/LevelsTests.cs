@@ -50,6 +50,21 @@ public class LevelsTests
 	}
 
 	[Fact]
+	public void ASquadMemberReachingTheSurvivorUnlocksHisClass()
+	{
+		var log = Start("Level_Waves");
+		Engine.Run(5);
+		Engine.Tap(48, 728);
+		Engine.Tap(353, 275);
+		Assert.True(RunUntil(() => PlayerPrefs.GetString("Player1") != "", 10));
+		Assert.Equal("zMechanicz40z5z1.5z6z0z0z40z0z0", PlayerPrefs.GetString("Player1"));
+		Assert.Equal("0z1z", PlayerPrefs.GetString("CurrentTeam"));
+		Engine.Run(5);
+		Assert.Equal("loaded Level_Waves", log[^1]);
+		Assert.Equal(new[] { "Cop(Clone)", "Mechanic(Clone)" }, Engine.Objects("Player").Select(g => g.name).OrderBy(n => n));
+	}
+
+	[Fact]
 	public void SupplyRunDropsSuppliesThatFlyToTheCounterAndIsWonWhenTheTimerRunsOut()
 	{
 		var log = Start("Level_SupplyRun", "zRunnerz40z5z1z6z0z0z40z2z0");
@@ -169,8 +184,8 @@ public class LevelsTests
 	{
 		foreach (string scene in new[] { "MainMenu", "Alamanac", "Tutorial", "MainBase", "Map" }.Concat(Scenes.Levels))
 		{
-			// Two in the squad: with one, UnlockCharacter's Destroy of the unit that reaches the survivor leaves
-			// Arrays.targets all null for a few frames, and PlayerStats.Talk throws (first-commit code, as in Unity).
+			// Two in the squad, Player1 saved: in the base PlayerStats.Talk has another unit to meet, and no survivor
+			// waits in Level_Waves (he stands there only while Player1 is empty).
 			var log = Play.Start(scene, ("Player0", Cop), ("Player1", Cop), ("CurrentTeam", "0z1z"));
 			Engine.Run(60);
 			Assert.True(Engine.Errors.Count == 0, scene + ": " + string.Join("\n", Engine.Errors));

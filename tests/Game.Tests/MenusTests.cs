@@ -177,18 +177,6 @@ public class MenusTests
 	}
 
 	[Fact]
-	public void ASquadMemberReachingTheSurvivorUnlocksHisClass()
-	{
-		Play.Start("MainBase", ("Player0", Cop), ("Class3", Mechanic), ("CurrentTeam", "0z"));
-		for (int s = 0; s < 120 && PlayerPrefs.GetString("Player1") == ""; s++) Engine.Run(1);
-		Assert.Equal(Mechanic, PlayerPrefs.GetString("Player1"));
-		Assert.Equal("0z1z", PlayerPrefs.GetString("CurrentTeam"));
-		Engine.Run(1);
-		Assert.Equal(1, Count("Mechanic(Clone)"));
-		Assert.Equal(0, Count("Survivor"));
-	}
-
-	[Fact]
 	public void ABaseUnitWhoseNextAItargetIsTheCellItStandsOnIdlesThenWalksOnToAnother()
 	{
 		Play.Start("MainBase", ("Player0", Cop), ("CurrentTeam", "0z"));

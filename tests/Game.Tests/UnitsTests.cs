@@ -140,7 +140,8 @@ public class UnitsTests
 	[Fact]
 	public void ADeadUnitIsSwitchedOffAndTheLevelIsLostWithTheLast()
 	{
-		var log = Play.Start("Level_Waves", ("Player0", Cop), ("CurrentTeam", "0z"), ("LvlProgress", 3));
+		// Player1 saved: no survivor waits in the level, so the Cop is the only one alive.
+		var log = Play.Start("Level_Waves", ("Player0", Cop), ("Player1", Redneck), ("CurrentTeam", "0z"), ("LvlProgress", 3));
 		Engine.Run(6);
 		Character c = Unit();
 		c.Selected = true;
