@@ -85,7 +85,7 @@ public static partial class Scenes
 		var z = g.GetComponent<Zombie>();
 		z.IsMouther = true;
 		z.AtackSpeed = 3;
-		z.ZombieToSpawn = Zombie("Zombie", 20, 5, 1, 10);
+		z.ZombieToSpawn = Walker();
 		return g;
 	}
 
