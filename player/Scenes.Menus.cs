@@ -46,8 +46,6 @@ public static partial class Scenes
 		Terrain();
 		Grid(Obj("Grid", Vector3.zero)).IsMainBase = true;
 		Add<GoToMap>(Obj("GoToMap", Vector3.zero));
-		// PlayerSpawner's HUD reads the level's clock in the base too; at 10 its count-down beeps stay silent.
-		Add<RandomLevel>(Obj("Level", Vector3.zero)).TimeBasedTimer = 10;
 		LevelCamera(new Vector3(16, 12, 2));
 
 		PlayerSpawner spawner = Squad(Obj("PlayerSpawner", new Vector3(16, 0, 8)));

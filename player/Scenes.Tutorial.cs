@@ -15,8 +15,8 @@ public static partial class Scenes
 
 		Add<Tutorial>(Obj("Tutorial", new Vector3(10, 0, 10))).Classes = Units().Take(3).ToArray();
 		Add<Finger>(Obj("Finger", Vector3.zero)).finger = Tex("finger");
-		Add<Renderer>(Obj("target", new Vector3(12, 0, 14), "Marker")).enabled = false;
 		Add<Renderer>(Obj("targetCar", new Vector3(14, 0, 18), "Marker")).enabled = false;
+		Add<Renderer>(Obj("target", new Vector3(12, 0, 14), "Marker")).enabled = false;
 		GameObject car = Obj("Car", new Vector3(14, 0, 18));
 		Add<Renderer>(car);
 

@@ -126,7 +126,7 @@ public class Arrays : MonoBehaviour
     {
         float num = default(float);
         for (int i = 0; i < targetsZombies.Length - 1; i++)
-            if (targetsZombies[i] != null && targetsZombies[i + 1] != null && RuntimeServices.EqualityOperator(targetsZombies[i].layer, "Default") && !(Vector3.Distance(targetsZombies[i].transform.position, targetsZombies[i + 1].transform.position) >= 0.5f) && targetsZombies[i] != targetsZombies[i + 1]) {
+            if (targetsZombies[i] != null && targetsZombies[i + 1] != null && targetsZombies[i].layer == LayerMask.NameToLayer("Default") && !(Vector3.Distance(targetsZombies[i].transform.position, targetsZombies[i + 1].transform.position) >= 0.5f) && targetsZombies[i] != targetsZombies[i + 1]) {
                 num = UnityEngine.Random.Range(-0.2f, 0.2f);
                 targetsZombies[i].transform.position = targetsZombies[i].transform.position + new Vector3(num, 0, num) * 0.2f;
                 targetsZombies[i].transform.position = targetsZombies[i].transform.position - (targetsZombies[i + 1].transform.position - targetsZombies[i].transform.position) * 0.1f / 5;

@@ -8,6 +8,6 @@ public class CamCharacterPortrait : MonoBehaviour
 {
     public virtual void Start()
     {
-        camera.pixelRect = new Rect(Screen.width, Screen.height, Screen.width, Screen.height);
+        camera.pixelRect = new Rect(0, 0, Screen.width, Screen.height);
     }
 }

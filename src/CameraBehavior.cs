@@ -127,7 +127,7 @@ public class CameraBehavior : MonoBehaviour
             transform.position = vector9 = new Vector3(num12, vector9.y, vector9.z);
         }
         float num13 = transform.position.y;
-        if (VerticalSpeed != 0 && HorizontalSpeed != 0) {
+        if (VerticalSpeed != 0 || HorizontalSpeed != 0) {
             transform.Translate(Vector3.up * VerticalSpeed);
             VerticalSpeed *= 0.9f;
             if (!(VerticalSpeed <= -0.1f) && !(VerticalSpeed >= 0.1f))

@@ -104,9 +104,10 @@ public class CameraBehaviorTutorial : MonoBehaviour {
 			{
 				GUI.Label(new Rect(Screen.width - Screen.width * 0.9f, Screen.height * 0.2f, Screen.width * 0.8f, Screen.height * 0.2f), string.Empty + MoveTut[PlayerPrefs.GetInt("Language")], Standard);
 				GameObject[] targets = GameObject.FindGameObjectsWithTag("Marker");
-				for (int i = 0, len = targets.Length; i < len; i++) if (targets[i].name == "target" ) targets[i].renderer.enabled = true;
+				GameObject target = null;
+				for (int i = 0, len = targets.Length; i < len; i++) if (targets[i].name == "target" ) { targets[i].renderer.enabled = true; target = targets[i]; }
 
-				if(Vector3.Distance(Player.transform.position, targets[0].transform.position) < 0.4f)
+				if(Vector3.Distance(Player.transform.position, target.transform.position) < 0.4f)
 				{
 					for (int i = 0, len = targets.Length; i < len; i++) targets[i].renderer.enabled = false;
 					Player.GetComponent<Character>().TutN = 6;
@@ -205,7 +206,7 @@ public class CameraBehaviorTutorial : MonoBehaviour {
 			if (transform.position.x > 28) transform.position = new Vector3(28, transform.position.y, transform.position.z);
 
 			float Ypos = transform.position.y;
-			if (VerticalSpeed != 0 && HorizontalSpeed != 0)
+			if (VerticalSpeed != 0 || HorizontalSpeed != 0)
 			{
 
 				SwipeTimer += Time.deltaTime * 1;

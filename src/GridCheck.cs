@@ -90,8 +90,11 @@ public class GridCheck : MonoBehaviour {
 				Fence fence= (Fence)fencesThere[nfenced].GetComponent(typeof(Fence));
 				fence.Health = 0;
 				Nfence--;
+				if(!System.Array.Exists(fencesThere, f => ((Fence)f.GetComponent(typeof(Fence))).Health != 0)){
+					Nfence = 0;
+				}
 				nfenced = Random.Range(0, fencesThere.Length);
-				while((((Fence)fencesThere[nfenced].GetComponent(typeof(Fence))).Health == 0)) {
+				while(((Nfence > 0) && (((Fence)fencesThere[nfenced].GetComponent(typeof(Fence))).Health == 0))) {
 					nfenced = Random.Range(0, fencesThere.Length);
 				}
 				runing = false;

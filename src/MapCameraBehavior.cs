@@ -67,7 +67,7 @@ public class MapCameraBehavior : MonoBehaviour
 		}
 		float tempPosYSave = transform.position.y;
 
-		if(VerticalSpeed != 0  && HorizontalSpeed != 0 ){
+		if(VerticalSpeed != 0  || HorizontalSpeed != 0 ){
 		transform.Translate(Vector3.up * VerticalSpeed);
 		VerticalSpeed*=0.9f;
 		if(VerticalSpeed <= -0.1f || VerticalSpeed >= 0.1f){}else{VerticalSpeed=0.0f;}

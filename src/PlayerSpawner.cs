@@ -454,7 +454,7 @@ public class PlayerSpawner:MonoBehaviour {
 		
         }
 		}
-		if(GUI.Button(new Rect((LoopN-MoveButton)*Screen.width*0.2f, Screen.height-Screen.width*0.25f,Screen.width*0.2f,Screen.width*0.2f), "","unmarked"))
+		if(Players[LoopN]!=null && GUI.Button(new Rect((LoopN-MoveButton)*Screen.width*0.2f, Screen.height-Screen.width*0.25f,Screen.width*0.2f,Screen.width*0.2f), "","unmarked"))
 		{
 			if(WaitForDoubleClick==true)
 			{
@@ -478,7 +478,7 @@ public class PlayerSpawner:MonoBehaviour {
 			}
 		}
 		if(FirstTouch!=0 && !MainBase){
-			if((FirstTouch>LoopN*Screen.width*0.2f) && (LastTouch<LoopN*Screen.width*0.2f+Screen.width*0.2f) && fingerCount==0){
+			if(Players[LoopN]!=null && (FirstTouch>LoopN*Screen.width*0.2f) && (LastTouch<LoopN*Screen.width*0.2f+Screen.width*0.2f) && fingerCount==0){
 				PlayerScript.Selected=!PlayerScript.Selected;
                 if(PlayerScript.Selected==true){
                     audio.clip=SelectSounds[1];
@@ -488,7 +488,7 @@ public class PlayerSpawner:MonoBehaviour {
                     audio.Play();
                 }
              }
-			else if((LastTouch>LoopN*Screen.width*0.2f) && (FirstTouch<LoopN*Screen.width*0.2f+Screen.width*0.2f) && fingerCount==0){
+			else if(Players[LoopN]!=null && (LastTouch>LoopN*Screen.width*0.2f) && (FirstTouch<LoopN*Screen.width*0.2f+Screen.width*0.2f) && fingerCount==0){
 				PlayerScript.Selected=!PlayerScript.Selected;
                 if(PlayerScript.Selected==true){
                     audio.clip=SelectSounds[1];
@@ -558,7 +558,7 @@ public class PlayerSpawner:MonoBehaviour {
 		DisplayedStuff+="Wave: "+CurrentWaves+"/"+TotalWaves;
 	}
     Default.wordWrap=true;
-        if(RandomLvl.TimeBasedTimer<TimeCountDownSound){
+        if(RandomLvl!=null && RandomLvl.TimeBasedTimer<TimeCountDownSound){
         if(TimeCountDownSound!=0){
         audio.PlayOneShot(SelectSounds[3]);
         }
@@ -617,12 +617,14 @@ public class PlayerSpawner:MonoBehaviour {
         Parameters=null;
         Parameters=(LoadingScript)Instantiate(LoadingAnimation, transform.position, transform.rotation);
         Parameters.Level = "MainMenu";
-        Destroy(this);}
+        Destroy(this);
+        enabled=false;}
         if(LoadMap==true){
         LoadingScript Parameters;
         Parameters=(LoadingScript)Instantiate(LoadingAnimation, transform.position, transform.rotation);
         Parameters.Level = "Map";
-        Destroy(this);}
+        Destroy(this);
+        enabled=false;}
 	}
 
     public virtual void SplitString (){

@@ -352,7 +352,7 @@ public class PlayerStats : MonoBehaviour
 		{
 			CanPickAbility = false;
 		}
-		if (Time.time % 1 == 0)
+		if (Time.time % 1 < Time.deltaTime)
 		{
 			Script.LevelUp();
 		}

@@ -18,7 +18,7 @@ public class TutorialImgAndText : MonoBehaviour
 	float ScreenXOffset;
 	bool DestroyText;
 
-	public TutorialImgAndText ()
+	public virtual void Awake ()
 	{
 		ScreenXOffset = Screen.width;
 	}

@@ -20,7 +20,7 @@ public class UnlockCharacter : MonoBehaviour
 	{
 		for (int  i = 0; i < System.Linq.Enumerable.Count<UnityEngine.GameObject>(ArraysList.targets); i++)
 		{
-			if (ArraysList.targets[i] != gameObject)
+			if (ArraysList.targets[i] != null && ArraysList.targets[i] != gameObject)
 			{
 				float distance = Vector3.Distance(transform.position,ArraysList.targets[i].transform.position);
 				if (distance >= (float)2)

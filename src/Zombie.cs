@@ -132,7 +132,7 @@ public class Zombie : MonoBehaviour
                 }
 
 
-                if (Vector3.Distance(TargetLastPos, CurrentTarget.transform.position) > AtackRange && Timer > 2)
+                if (CurrentTarget != null && Vector3.Distance(TargetLastPos, CurrentTarget.transform.position) > AtackRange && Timer > 2)
                 {
                     getTarget();
                     Timer = Random.Range(0, 1f);

@@ -99,6 +99,16 @@ public class LevelsTests
 	}
 
 	[Fact]
+	public void WhenEveryFenceIsToBreakTheyAllBreakAndTheFightBegins()
+	{
+		Start("Level_FenceFix");
+		var grid = Find<GridCheck>();
+		grid.NumberOfFences = Tagged("Fence").Length;
+		Assert.True(RunUntil(() => grid.Nfence == -1, 90));
+		Assert.Equal("Fences: 8/8", Hud());
+	}
+
+	[Fact]
 	public void FenceCountsAsMendedAt50()
 	{
 		Start("Level_FenceFix");
@@ -163,6 +173,10 @@ public class LevelsTests
 		Assert.True(cam.position.y < p.y);
 		p = cam.position;
 		Engine.Drag(240, 400, 100, 300);
+		Engine.Run(1);
+		Assert.NotEqual(p, cam.position);
+		p = cam.position;
+		Engine.Drag(240, 400, 240, 300);
 		Engine.Run(1);
 		Assert.NotEqual(p, cam.position);
 		Quaternion r = cam.rotation;

@@ -130,6 +130,9 @@ public class MenusTests
 		Engine.Run(1);
 		Assert.True(Shows("Rank 0") && Shows(" : 60"));
 		Assert.Equal(60, Count("SupliesModel(Clone)"));
+		Engine.Tap(432, 728);
+		Engine.Run(0.5f);
+		Assert.True(Shows("Rank 0"));
 		Vector3 start = GameObject.FindGameObjectsWithTag("Player")[0].transform.position;
 		Engine.Tap(240, 728);
 		Engine.Run(0.5f);
@@ -268,6 +271,9 @@ public class MenusTests
 	{
 		Map(0, 1, "0z");
 		Transform cam = Camera.main.transform;
+		Engine.Drag(240, 400, 240, 300);
+		Engine.Run(2);
+		Assert.True(cam.position.z < 5);
 		Engine.Drag(240, 400, 100, 300);
 		Engine.Run(2);
 		Assert.True(cam.position.x > 8 && cam.position.z < 5);

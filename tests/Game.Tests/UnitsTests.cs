@@ -114,6 +114,30 @@ public class UnitsTests
 	}
 
 	[Fact]
+	public void ZombiesStandingOnEachOtherArePushedApart()
+	{
+		Play.Start("Tutorial", ("Player0", Cop));
+		Engine.Run(1);
+		Zombie z = TheZombie();
+		GameObject other = (GameObject)Object.Instantiate(z.gameObject, z.transform.position, z.transform.rotation);
+		Engine.Run(1);
+		Assert.True(Vector3.Distance(z.transform.position, other.transform.position) > 0.01f);
+	}
+
+	[Fact]
+	public void AZombieWhoseTargetsAreAllDownLooksForAnotherWithoutAnError()
+	{
+		Play.Start("Tutorial", ("Player0", Cop));
+		Engine.Run(2);
+		Zombie z = Wake(new Vector3(22, 0, 22), 1);
+		Engine.Run(1);
+		Unit().enabled = false;
+		z.Timer = 9;
+		Engine.Run(1);
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
 	public void AWaveLevelIsWonByASquadThatClearsTheWavesAndTheirXPIsSaved()
 	{
 		var log = Play.Start("Level_Waves", ("Player0", Cop), ("Player1", Redneck), ("CurrentTeam", "0z1z"), ("LvlProgress", 3));
@@ -152,5 +176,15 @@ public class UnitsTests
 		Assert.False(c.Selected);
 		Engine.Run(2);
 		Assert.Contains(Engine.Gui, g => g.Text == "Level Lost");
+	}
+
+	[Fact]
+	public void TappingAnEmptyPortraitSlotSelectsNobody()
+	{
+		Play.Start("Level_Waves", ("Player0", Cop), ("Player1", Redneck), ("CurrentTeam", "0z"), ("LvlProgress", 3));
+		Engine.Run(6);
+		Engine.Tap(144, 728);
+		Engine.Run(0.5f);
+		Assert.False(Unit().Selected);
 	}
 }
