@@ -130,6 +130,7 @@ public class Almanac : MonoBehaviour
             clone = (LoadingScript)Instantiate(LoadingAnimation, transform.position, transform.rotation);
             clone.Level = "MainMenu";
             Destroy(this);
+            enabled = false;
         }
     }
 }

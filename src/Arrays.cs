@@ -84,12 +84,12 @@ public class Arrays : MonoBehaviour
     public virtual void Update()
     {
         if (Input.GetKeyDown(KeyCode.Escape)) {
-            if (Application.loadedLevelName != "MainBase" && Application.loadedLevelName != "Tutorial" && Application.loadedLevelName != "Alamanac") {
+            if (Application.loadedLevelName != "MainBase" && Application.loadedLevelName != "Tutorial" && Application.loadedLevelName != "Alamanac" && Application.loadedLevelName != "MainMenu") {
                 LoadingScript clone = null;
                 clone = (LoadingScript)Instantiate(LoadingAnimation, transform.position, transform.rotation);
                 clone.Level = "MainBase";
                 Destroy(this);
-            } else if (Application.loadedLevelName != "Tutorial") {
+            } else if (Application.loadedLevelName != "Tutorial" && Application.loadedLevelName != "MainMenu") {
                 LoadingScript loadingScript2 = (LoadingScript)Instantiate(LoadingAnimation, transform.position, transform.rotation);
                 loadingScript2.Level = "MainMenu";
                 Destroy(this);

@@ -128,8 +128,11 @@ public class CameraBehaviorTutorial : MonoBehaviour {
 				RotateSpeed = 0;
 				ZoomSpeed = 0;
 
-				Zombiee.gameObject.GetComponent<Zombie>().enabled = true;
-				Zombiee.GetComponentInChildren<Renderer>().enabled = true;
+				if (Zombiee != null)
+				{
+					Zombiee.gameObject.GetComponent<Zombie>().enabled = true;
+					Zombiee.GetComponentInChildren<Renderer>().enabled = true;
+				}
 			}
 
 			if( TuTStage == 6 )

@@ -356,6 +356,7 @@ public class CarMission_GameController : UnityEngine.MonoBehaviour
 				loadingAnim = (LoadingScript) UnityEngine.Object.Instantiate(LoadingAnimation,transform.position,transform.rotation);
 				loadingAnim.Level = "MainBase";
 				UnityEngine.Object.Destroy(this);
+				enabled = false;
 			}
 			
 		}

@@ -64,6 +64,7 @@ public class CarMission_Zombie : UnityEngine.MonoBehaviour
 				gameObject.tag = "Untagged";
 				UnityEngine.Object.Destroy(this);
 				UnityEngine.Object.Destroy(gameObject,2);
+				break;
 			}
 		}
 	}

@@ -171,7 +171,7 @@ public class Character : MonoBehaviour
 
 	public virtual void RandomBlaBla(int Chance, AudioClip Clip, bool Force)
 	{
-		if (UnityEngine.Random.Range(0, Chance) == 0)
+		if (Force || UnityEngine.Random.Range(0, Chance) == 0)
 		{
 			audio.PlayOneShot(Clip);
 		}

@@ -346,7 +346,7 @@ public class MainMenu : MonoBehaviour {
 			if(touch.phase!=TouchPhase.Ended && touch.phase!=TouchPhase.Canceled)NumTouchs ++;
 		if(SwipePreviousTouch!=new Vector3(0,0,0))
 			if(Done==false)
-			if(Input.touches[0].position.y>Screen.height*0.2f)
+			if(Input.touches.Length>0 && Input.touches[0].position.y>Screen.height*0.2f)
 			HorizontalSpeed=Input.touches[0].position.x-SwipePreviousTouch.x;
 
 		if(Input.GetKeyUp(KeyCode.LeftArrow) || Input.GetKeyUp(KeyCode.A)){
@@ -389,15 +389,15 @@ public class MainMenu : MonoBehaviour {
 		if(Application.platform==RuntimePlatform.OSXEditor || Application.platform==RuntimePlatform.OSXPlayer || Application.platform==RuntimePlatform.WindowsEditor || Application.platform==RuntimePlatform.WindowsPlayer)Screen.SetResolution(Screen.height*2/3, Screen.height, false);
 		Time.timeScale=1;
 		PlayerPrefs.SetInt("Language",LanguageChosen);
-		MusicVolume=1;
-		SFXVolume=1;
+		MusicVolume=PlayerPrefs.GetFloat("MusicVolume",1);
+		SFXVolume=PlayerPrefs.GetFloat("SFXVolume",1);
 		MusicButtonOffset=1;
 		SFXButtonOffset=1;
 		if(!PlayerPrefs.HasKey("MusicVolume"))MusicButtonOffset=Screen.width*0.5f;
 		else MusicButtonOffset=Screen.width*0.5f*PlayerPrefs.GetFloat("MusicVolume");
 		if(!PlayerPrefs.HasKey("SFXVolume"))SFXButtonOffset=Screen.width*0.5f;
 		else SFXButtonOffset=Screen.width*0.5f*PlayerPrefs.GetFloat("SFXVolume");
-		if(audio!=null)audio.volume=PlayerPrefs.GetFloat("SFXVolume")*0.9f;
+		if(audio!=null)audio.volume=SFXVolume*0.9f;
 		ButtonOffsetL=Screen.width*2;
 		ButtonOffsetR=-Screen.width*3;
 		ClassHealth=new float[Nclasses];

@@ -108,11 +108,11 @@ public class MapCamera : MonoBehaviour
 								int otherIndex = 0;
 								int.TryParse (tchars [j], out otherIndex);
 								if (otherIndex != IconToDrag) {
-									audio.PlayOneShot (Sounds [0]);
 									newTeam = newTeam + tchars [j] + "z";
 								}
 								CharOnTeam [otherIndex] = false;
 							}
+							audio.PlayOneShot (Sounds [0]);
 							((Animator)Players [IconToDrag].GetComponent (typeof(Animator))).SetTrigger ("JumpOut");
 							WaitTimer = 0;
 							lerpTimer = -2.25f;

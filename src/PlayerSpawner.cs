@@ -549,6 +549,9 @@ public class PlayerSpawner:MonoBehaviour {
         }
     }
     if(IsFenceFix==true){
+		if (DisplayedStuff!=null){
+		DisplayedStuff+="\n";
+	}
 		DisplayedStuff+="Fences: "+CurrentFences+"/"+FenceTargets;
 	}
     if(IsWaveBased==true){

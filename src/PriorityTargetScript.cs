@@ -165,7 +165,7 @@ public class PriorityTargetScript : MonoBehaviour
             next++;
             RotateFloat = 0;
         }
-        if (next == path.Length - 1)
+        if (next == path.Length)
         {
             AnimatorScript.Play("CivIdle");
         }

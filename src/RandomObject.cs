@@ -9,7 +9,7 @@ public class RandomObject : MonoBehaviour
 	public virtual void Awake()
 	{
 		int roll = UnityEngine.Random.Range(0, 100);
-		if (roll > Chance)
+		if (roll >= Chance)
 		{
 			UnityEngine.Object.Destroy(base.gameObject);
 		}

@@ -42,6 +42,7 @@ public class Suplies : MonoBehaviour
                     UnityEngine.Object.Destroy(GFX);
                     UnityEngine.Object.Destroy(
                         gameObject, 2);
+                    break;
                 }
         }
     }

@@ -20,6 +20,6 @@ public class USTest : MonoBehaviour
 		base.transform.Rotate(0, 5 * Time.deltaTime, 0);
 		Benchy.End("Rotation test");
 		Benchy.End(string.Empty);
-		base.transform.Translate(0, 0, 2);
+		base.transform.Translate(0, 0, 2 * Time.deltaTime);
 	}
 }

@@ -33,7 +33,7 @@ public class Zombie_Heal : MonoBehaviour
 			{
 				if (!(targetsZombies[i] == null) && !((Zombie)targetsZombies[i].GetComponent(typeof(Zombie)) == null) && !(Vector3.Distance(targetsZombies[i].transform.position, base.transform.position) >= 5) && !(((Zombie)targetsZombies[i].GetComponent(typeof(Zombie))).health >= ((Zombie)targetsZombies[i].GetComponent(typeof(Zombie))).Starthealth))
 				{
-					((Zombie)targetsZombies[i].GetComponent(typeof(Zombie))).health = ((Zombie)targetsZombies[i].GetComponent(typeof(Zombie))).health + Heal;
+					((Zombie)targetsZombies[i].GetComponent(typeof(Zombie))).health = Mathf.Min(((Zombie)targetsZombies[i].GetComponent(typeof(Zombie))).health + Heal, ((Zombie)targetsZombies[i].GetComponent(typeof(Zombie))).Starthealth);
 				}
 				i++;
 			}

@@ -103,7 +103,8 @@ namespace UnityEngine
 		internal static readonly SortedDictionary<string, object> data = new SortedDictionary<string, object>(StringComparer.Ordinal);
 
 		public static int GetInt(string key) => data.TryGetValue(key, out object v) && v is int i ? i : 0;
-		public static float GetFloat(string key) => data.TryGetValue(key, out object v) && v is float f ? f : 0;
+		public static float GetFloat(string key) => GetFloat(key, 0);
+		public static float GetFloat(string key, float defaultValue) => data.TryGetValue(key, out object v) && v is float f ? f : defaultValue;
 		public static string GetString(string key) => data.TryGetValue(key, out object v) && v is string s ? s : "";
 		public static void SetInt(string key, int value) => data[key] = value;
 		public static void SetFloat(string key, float value) => data[key] = value;
