@@ -35,10 +35,9 @@ public class Almanac : MonoBehaviour
 
     public virtual void Update()
     {
-        bool flag = true;
         if (!LoadLevel) Offset *= 0.9f;
         else Offset += Screen.height * Time.deltaTime * 3;
-        if (ShowZombies == flag) Scrolling(Zombies);
+        if (ShowZombies) Scrolling(Zombies);
         else Scrolling(Characters);
     }
 
@@ -84,11 +83,10 @@ public class Almanac : MonoBehaviour
 
     public virtual void OnGUI()
     {
-        bool flag = true;
         GUI.DrawTexture(new Rect(0, Screen.height * 0.5f + Offset, Screen.width, Screen.height * 0.5f), Textures[0]);
         GUI.DrawTexture(new Rect(0, Screen.height * 0.875f + Offset, Screen.width * 0.5f, Screen.height * 0.1f), Textures[1]);
         GUI.DrawTexture(new Rect(Screen.width * 0.5f, Screen.height * 0.875f + Offset, Screen.width * 0.5f, Screen.height * 0.1f), Textures[2]);
-        if (ShowZombies == flag) {
+        if (ShowZombies) {
             Standard.alignment = TextAnchor.UpperCenter;
             Standard.fontSize = Mathf.RoundToInt(Screen.width / 15);
             GUI.DrawTexture(new Rect(Screen.width * 0.05f, Offset + Screen.height * 0.525f, Screen.width * 0.9f, Screen.height * 0.1f), Textures[3]);

@@ -35,14 +35,13 @@ public class Arrays : MonoBehaviour
 
     public virtual void UpdateArray()
     {
-        bool flag = true;
         GoToMap goToMap;
         if (Saga != string.Empty) {
             goToMap = (GoToMap)FindObjectOfType(typeof(GoToMap));
             goToMap.Saga = Saga;
         }
         GoToMap goToMap2;
-        if (UnlockChar == flag) {
+        if (UnlockChar) {
             goToMap2 = (GoToMap)FindObjectOfType(typeof(GoToMap));
             goToMap2.WichChar = WichChar;
             goToMap2.UnlockChar = "Unlock";
@@ -56,12 +55,12 @@ public class Arrays : MonoBehaviour
         foreach (GameObject gameObject in targets)
             if (gameObject.GetComponent(typeof(Character)) != null && maxLvl < ((Character)gameObject.GetComponent(typeof(Character))).Level)
                 maxLvl = ((Character)gameObject.GetComponent(typeof(Character))).Level;
-        if (!wait && SpawnWave2 == flag)
+        if (!wait && SpawnWave2)
             SpawnWave = true;
         else
             SpawnWave = false;
         foreach (GameObject gameObject2 in CheckZombies) {
-            if (((SpawnPoint)gameObject2.GetComponent(typeof(SpawnPoint))).noZombies == flag) {
+            if (((SpawnPoint)gameObject2.GetComponent(typeof(SpawnPoint))).noZombies) {
                 if (!SpawnWave && ((SpawnPoint)gameObject2.GetComponent(typeof(SpawnPoint))).NWaves > 0)
                     wait = true;
                 SpawnWave2 = true;
@@ -72,7 +71,7 @@ public class Arrays : MonoBehaviour
             }
         }
         foreach (GameObject gameObject3 in CheckZombies) {
-            if (((SpawnPoint)gameObject3.GetComponent(typeof(SpawnPoint))).noZombies == flag && ((SpawnPoint)gameObject3.GetComponent(typeof(SpawnPoint))).NWaves == -1)
+            if (((SpawnPoint)gameObject3.GetComponent(typeof(SpawnPoint))).noZombies && ((SpawnPoint)gameObject3.GetComponent(typeof(SpawnPoint))).NWaves == -1)
                 EndMap = true;
             else {
                 EndMap = false;

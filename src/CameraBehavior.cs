@@ -36,7 +36,6 @@ public class CameraBehavior : MonoBehaviour
 
     public virtual void Update()
     {
-        bool flag = true;
         float num = Input.GetAxis("Mouse ScrollWheel") * 5;
         if (!(transform.position.y + num >= 20))
             if (!(transform.position.y + num <= 5)) {
@@ -164,7 +163,7 @@ public class CameraBehavior : MonoBehaviour
             StartCoroutine(Reset());
         else
             waitFrame++;
-        if (Zoom == flag || Swipe == flag || Rotate == flag) {
+        if (Zoom || Swipe || Rotate) {
             GameObject[] array = null;
             array = GameObject.FindGameObjectsWithTag("Player");
             for (int k = 0; k < array.Length; k++) {

@@ -63,7 +63,6 @@ public class CarLevel_Obstacle : MonoBehaviour {
 	
 	public virtual void LateUpdate()
 	{ 
-		bool removeMsg = true;
-		if (GameControl.GameOver == removeMsg && Done == true) GameControl.Speed = 0;
+		if (GameControl.GameOver && Done == true) GameControl.Speed = 0;
 	}
 }

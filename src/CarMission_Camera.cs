@@ -31,13 +31,12 @@ public class CarMission_Camera : MonoBehaviour
 	}
 
 	public void  Update (){
-		bool check  =  true;
 
 		if(!GameControl.Destroyed && !StartAnimationCheck){
 			Timer = Timer + Time.deltaTime * 1;
 			StartAnimation();
 
-		}else if (GameControl.GameOver == check){
+		}else if (GameControl.GameOver){
 
 			Timer = Timer + Time.deltaTime * 1;
 			DeathAnimation();
@@ -45,7 +44,6 @@ public class CarMission_Camera : MonoBehaviour
 	}
 
 	public void  DeathAnimation (){
-		bool check  =  true;
 
 		if( Timer <= 1){
 			
@@ -182,7 +180,7 @@ public class CarMission_Camera : MonoBehaviour
 			
 		}
 		
-		if (Timer> 4.5f && Timer <= 5 && GameControl.SpecialMission == check) {
+		if (Timer> 4.5f && Timer <= 5 && GameControl.SpecialMission) {
 			updatedGrids = true;
 			GameObject A = null;
 			A = (GameObject) Instantiate(Game_Camera,transform.position,transform.rotation);
@@ -199,7 +197,7 @@ public class CarMission_Camera : MonoBehaviour
 			gameObject.SetActive(false);		
 		}
 		
-		if (Timer> 5.5f && Timer < 7 && GameControl.SpecialMission == check) {
+		if (Timer> 5.5f && Timer < 7 && GameControl.SpecialMission) {
 			Timer = 7;
 			GameControl.Speed = 0;
 			for (int i = 0; i < AllObjects.Length; i++) {
@@ -218,7 +216,7 @@ public class CarMission_Camera : MonoBehaviour
 		}
 		
 		Vector3 rotE  =  transform.rotation.eulerAngles;
-		if (Timer> 7 && GameControl.SpecialMission == check) 	{
+		if (Timer> 7 && GameControl.SpecialMission) 	{
 			Timer = 0;
 			GameObject[] Turrets = GameObject.FindGameObjectsWithTag("Turret");
 			for (int i = 0; i < Turrets.Length; i++) {

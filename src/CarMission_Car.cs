@@ -25,7 +25,6 @@ public class CarMission_Car : MonoBehaviour
 		
 	}
 	public void  Update (){
-		bool check  =  true;
 		
 		for (int i = 0; i < this.Suplies.Length; i++) {
 			
@@ -37,7 +36,7 @@ public class CarMission_Car : MonoBehaviour
 			}
 		}
 		
-		if(Dead == check && !DeadDone){
+		if(Dead && !DeadDone){
 			GetComponent<AudioSource>().PlayOneShot(clips[1],GetComponent<AudioSource>().volume);
 			Explosion.SetActive(true);
 			for( int i = 0 ; i < Smoke.Length; i++){

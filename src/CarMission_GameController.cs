@@ -132,8 +132,7 @@ public class CarMission_GameController : UnityEngine.MonoBehaviour
 	
 	public virtual void  ScreenEffect()
 	{
-		var a = true;
-		if (ScreenEffectSlow == a)
+		if (ScreenEffectSlow)
 		{
 			UnityEngine.Camera.main.fieldOfView = InitialFieldOfView * (Speed/StartSpeed);
 			ScreenEffectTimer += UnityEngine.Time.deltaTime * 10;
@@ -153,8 +152,7 @@ public class CarMission_GameController : UnityEngine.MonoBehaviour
 	
 	public virtual void  Collided()
 	{
-		var r = true;
-		if ((GameOver == r)&&(Destroyed == false))
+		if (GameOver&&(Destroyed == false))
 		{
 			var specialMission = UnityEngine.Random.Range(0,100);
 			audio.clip = carCrash;
@@ -296,7 +294,6 @@ public class CarMission_GameController : UnityEngine.MonoBehaviour
 	
 	public virtual void  OnGUI()
 	{
-		var r = true;
 		if ((GameOver == false)&&((EndGameMenu == false)&&(Timer>4)))
 		{
 			if (!(GuiColorAlpha >= 1))
@@ -331,7 +328,7 @@ public class CarMission_GameController : UnityEngine.MonoBehaviour
 			Standard.alignment = UnityEngine.TextAnchor.MiddleRight;
 			UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(UnityEngine.Screen.width*0.7f*((UnityEngine.Mathf.Sin(UnityEngine.Time.time*2)/2)+0.5f),UnityEngine.Screen.height-UnityEngine.Screen.width*0.2f,UnityEngine.Screen.width*0.3f,UnityEngine.Screen.width*0.2f),Textures[1]);
 		}
-		if (EndGameMenu == r)
+		if (EndGameMenu)
 		{
 			UnityEngine.GUI.color = new UnityEngine.Color(0,0,0,EGMGuiColorAlpha);
 			UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(0,0,UnityEngine.Screen.width,UnityEngine.Screen.height),Textures[0]);
@@ -360,7 +357,7 @@ public class CarMission_GameController : UnityEngine.MonoBehaviour
 			}
 			
 		}
-		if (BadEndGameMenu == r)
+		if (BadEndGameMenu)
 		{
 			UnityEngine.GUI.color = new UnityEngine.Color(0,0,0,EGMGuiColorAlpha);
 			UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(0,0,UnityEngine.Screen.width,UnityEngine.Screen.height),Textures[0]);
@@ -394,8 +391,7 @@ public class CarMission_GameController : UnityEngine.MonoBehaviour
 	
 	public virtual void  Movement()
 	{
-		var r = true;
-		if (MoveRight == r)
+		if (MoveRight)
 		{
 			MoveTimer += UnityEngine.Time.deltaTime * 4;
 			Player.transform.position = UnityEngine.Vector3.Lerp(CarLastPos,CarLastPos + new UnityEngine.Vector3(1,0,0),MoveTimer);
@@ -416,7 +412,7 @@ public class CarMission_GameController : UnityEngine.MonoBehaviour
 				Player.transform.rotation = tmp8_L;
 			}
 		}
-		if (MoveLeft == r)
+		if (MoveLeft)
 		{
 			MoveTimer += UnityEngine.Time.deltaTime * 4;
 			Player.transform.position = UnityEngine.Vector3.Lerp(CarLastPos,CarLastPos - new UnityEngine.Vector3(1,0,0),MoveTimer);

@@ -17,8 +17,7 @@ public class CopBullet_Behavior : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool expected = true;
-		if (IsAoe == expected)
+		if (IsAoe)
 		{
 			Timer += Time.deltaTime * 1;
 			float y = InitialT;

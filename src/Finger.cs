@@ -14,10 +14,9 @@ public class Finger : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool selected = true;
 		for (int i = 0; i < ArrayStorer.targets.Length; i++)
 		{
-			if (((Character)ArrayStorer.targets[i].GetComponent(typeof(Character))).Selected == selected)
+			if (((Character)ArrayStorer.targets[i].GetComponent(typeof(Character))).Selected)
 			{
 				UnityEngine.Object.Destroy(base.gameObject);
 			}

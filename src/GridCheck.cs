@@ -30,7 +30,6 @@ public class GridCheck : MonoBehaviour {
 	public float GridSquareSize;
 	public int GridSize;
 	public virtual void  Start (){
-		var takeDone= true;
 		if((!RanOnce)){
 			StartCoroutine_Auto(UpdateGrid());
 			CameraScript = (CameraBehavior)Camera.main.GetComponent(typeof(CameraBehavior));
@@ -41,7 +40,7 @@ public class GridCheck : MonoBehaviour {
 		if((NumberOfFences !=0)){
 			Nfence = NumberOfFences;
 		}
-		if((RanOnce == takeDone)){
+		if(RanOnce){
 			StartCoroutine_Auto(UpdateGridOnly());
 		}
 	}
@@ -71,8 +70,7 @@ public class GridCheck : MonoBehaviour {
 	}
 	
 	public virtual void  CreateFences (){
-		var takeTrue= true;
-		if(((FenceFix == takeTrue) && (done == takeTrue))){
+		if(FenceFix && done){
 			GameObject[] fencesThere = GameObject.FindGameObjectsWithTag("Fence");
 			PathFind currentPath = (PathFind)this.gameObject.GetComponent(typeof(PathFind));
 			if((((currentPath == null) && (Nfence>0)) && (CameraScript.Target == null) && (!runing))){
@@ -83,7 +81,7 @@ public class GridCheck : MonoBehaviour {
 				currentPath.GrabFence = true;
 				runing = true;
 			}
-			if(((currentPath !=null) && (currentPath.Done == takeTrue))){
+			if((currentPath !=null) && currentPath.Done){
 				CameraScript.Target = fencesThere[nfenced];
 				FencesToUnlock.Push(fencesThere[nfenced]);
 				GridList[GetN(fencesThere[nfenced].transform.position)] = true;
@@ -111,7 +109,6 @@ public class GridCheck : MonoBehaviour {
 	}
 	
 	public virtual IEnumerator  UpdateGrid (){
-		var takeTrue= true;
 		float i= 0;
 		while((i < GridSize)) {
 			if(((i % 10)== 0)){
@@ -128,13 +125,13 @@ public class GridCheck : MonoBehaviour {
 			}
 			i += 1;
 		}
-		if((IsSuplyRun == takeTrue)){
+		if(IsSuplyRun){
 			((SpawnSuplies)this.gameObject.GetComponent(typeof(SpawnSuplies))).enabled = true;
 		}
-		if((IsDefend == takeTrue)){
+		if(IsDefend){
 			((Defend)this.gameObject.GetComponent(typeof(Defend))).enabled = true;
 		}
-		while((((Defend)this.gameObject.GetComponent(typeof(Defend))) != null && (((Defend)this.gameObject.GetComponent(typeof(Defend))).enabled ==takeTrue))) {
+		while((((Defend)this.gameObject.GetComponent(typeof(Defend))) != null && ((Defend)this.gameObject.GetComponent(typeof(Defend))).enabled)) {
 			yield return null;
 		}
 		done = true;

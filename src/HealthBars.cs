@@ -12,17 +12,16 @@ public class HealthBars : MonoBehaviour {
 	}
 	
 	public virtual void  Update (){
-		var takeTrue= true;
 		int NoEte= ArrayStorer.targetsZombies.Length;
 		int NoOEt= ArrayStorer.OtherTargets.Length;
 		NoEte += NoOEt;
 		GameObject[] AllFences= null;
-		if((FenceHealth == takeTrue)){
+		if(FenceHealth){
 			AllFences = GameObject.FindGameObjectsWithTag("Fence");
 			NoEte = AllFences.Length;
 		}
 		GameObject[] DefendObject= null;
-		if((DefendHealth == takeTrue)){
+		if(DefendHealth){
 			DefendObject = GameObject.FindGameObjectsWithTag("PriorityTarget");
 			NoEte = DefendObject.Length;
 		}
@@ -63,7 +62,7 @@ public class HealthBars : MonoBehaviour {
 				}
 			}
 		}
-		if((FenceHealth == takeTrue)){
+		if(FenceHealth){
 			for (i = 0; (i < NoEte); i++){
 				Fence Atackabled= (Fence)AllFences[i].GetComponent(typeof(Fence));
 				if((AllFences[i] !=null) && (((Fence)AllFences[i].GetComponent(typeof(Fence))) !=null) && (!(((Fence)AllFences[i].GetComponent(typeof(Fence))).Health >= 50))){
@@ -80,7 +79,7 @@ public class HealthBars : MonoBehaviour {
 				}
 			}
 		}
-		if((DefendHealth == takeTrue)){
+		if(DefendHealth){
 			for (i = 0; (i < NoEte); i++){
 				if(((DefendObject[i] !=null) && (((PriorityTargetScript)DefendObject[i].GetComponent(typeof(PriorityTargetScript))) !=null))){
 					PriorityTargetScript Atackabled= (PriorityTargetScript)DefendObject[i].GetComponent(typeof(PriorityTargetScript));

@@ -13,8 +13,7 @@ public class LoadingScript : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool expected = true;
-		if (load == expected)
+		if (load)
 		{
 			if (!PlayerPrefs.HasKey("Nloads"))
 			{

@@ -77,11 +77,10 @@ public class MainMenu : MonoBehaviour {
 	public float[] ClassRange;
 
 	public void OnGUI () {
-		var dude=true;
 		var b=false;
 		if(MenuStage==1 || MenuStage==2)GUI.DrawTexture (new Rect (0,0,Screen.width,Screen.height), Button[5]);
 		if(MenuStage!=6 && b==false)b=true;
-		if(Offset==dude){
+		if(Offset){
 			ScreenXOffset=ScreenXOffset+Time.deltaTime*Screen.width*2;
 			if(MenuStage==6 && b==false || Stage==6 && b==false)b=true;
 			if(ScreenXOffset>Screen.width){

@@ -36,8 +36,7 @@ public class MapCamera : MonoBehaviour
 
 	public void Awake ()
 	{
-		bool isTrue = true;
-		if (Demo == isTrue && PlayerPrefs.GetInt ("LvlProgress") > 6)
+		if (Demo && PlayerPrefs.GetInt ("LvlProgress") > 6)
 			PlayerPrefs.SetInt ("LvlProgress", 7);
 		ThisAnim = (Animator)gameObject.GetComponent (typeof(Animator));
 		Time.timeScale = 1;
@@ -57,15 +56,14 @@ public class MapCamera : MonoBehaviour
 
 	public void OnGUI ()
 	{
-		bool isTrue = true;
 		Standard.fontSize = Mathf.RoundToInt (Screen.width / 20);
 		if (!ShowCharSelect){
-			CameraMovementScript.enabled = isTrue;
+			CameraMovementScript.enabled = true;
 		}
 		Standard.alignment = TextAnchor.MiddleCenter;
-		if (Target != null || ShowUI == isTrue) {
+		if (Target != null || ShowUI) {
 			MapIcons icon = (MapIcons)Target.GetComponent (typeof(MapIcons));
-			if (!ShowCharSelect || ShowUI == isTrue) {
+			if (!ShowCharSelect || ShowUI) {
 				GUI.DrawTexture (new Rect (0, OffsetUP + Screen.width * 0.25f, Screen.width * 0.3f, Screen.width * 0.1f), TexturesExtra [3]);
 				GUI.DrawTexture (new Rect (0, OffsetUP + Screen.width * 0.25f, Screen.width * 0.1f, Screen.width * 0.1f), TexturesExtra [2]);
 				Standard.alignment = TextAnchor.MiddleLeft; 
@@ -84,7 +82,7 @@ public class MapCamera : MonoBehaviour
 				Standard.fontSize = Mathf.RoundToInt (Screen.width / 10);
 				Standard.alignment = TextAnchor.MiddleCenter;
 			}
-			if (ShowCharSelect == isTrue) {
+			if (ShowCharSelect) {
                     CameraMovementScript.enabled = false;
 				GUI.DrawTexture (new Rect (0, OffsetUP, Screen.width, Screen.width * 0.2f), TexturesExtra [0]);
 				string team = PlayersToTake;
@@ -95,7 +93,7 @@ public class MapCamera : MonoBehaviour
 					for (int k = 0; k < tchars.Length - 1; k++) {
 						int charIndex = 0;
 						int.TryParse (tchars [k], out charIndex);
-						CharOnTeam [charIndex] = isTrue;
+						CharOnTeam [charIndex] = true;
 						if (IconToDrag != charIndex)
 							GUI.DrawTexture (new Rect (k * Screen.width * 0.2f, OffsetUP, Screen.width * 0.2f, Screen.width * 0.2f), Icons [charIndex]);
 						if (GUI.RepeatButton (new Rect (k * Screen.width * 0.2f, OffsetUP, Screen.width * 0.2f, Screen.width * 0.2f), string.Empty, string.Empty))
@@ -123,7 +121,7 @@ public class MapCamera : MonoBehaviour
 					}
 				}
 				for (int k = 0; k < Icons.Length; k++) if (Icons [k] != null) {
-					if (CharOnTeam [k] == isTrue)
+					if (CharOnTeam [k])
 						GUI.color = new Color (0.5f, 0.3f, 0.3f, 0.5f);
 					else
 						GUI.color = new Color (1, 1, 1);
@@ -153,10 +151,10 @@ public class MapCamera : MonoBehaviour
 				Standard.fontSize = Mathf.RoundToInt (Screen.width / 12);
 			}
             GUI.color = new Color(1, 1, 1);
-        if (PlayerPrefs.GetInt ("Suplies") >= icon.SupplyCost || PlayerPrefs.HasKey (Target.name) == isTrue) {
+        if (PlayerPrefs.GetInt ("Suplies") >= icon.SupplyCost || PlayerPrefs.HasKey (Target.name)) {
 				Standard.fontSize = Mathf.RoundToInt (Screen.width / 10);
 				GUI.DrawTexture (new Rect (Screen.width * 0.5f, OffsetDOWN + Screen.height * 0.85f, Screen.width * 0.5f, Screen.height * 0.15f), TexturesExtra [4]);
-				if (ShowCharSelect == isTrue && PlayersToTake != null)
+				if (ShowCharSelect && PlayersToTake != null)
 				if (GUI.Button (new Rect (Screen.width * 0.5f, OffsetDOWN + Screen.height * 0.85f, Screen.width * 0.5f, Screen.height * 0.15f), string.Empty + Go [PlayerPrefs.GetInt ("Language")], Standard)) {
 					audio.PlayOneShot (Sounds [2]);
 					if (!PlayerPrefs.HasKey (Target.name))
@@ -202,13 +200,13 @@ public class MapCamera : MonoBehaviour
 			} else
 				LoadBase = true;
 		}
-		if (LoadBase == isTrue) {
+		if (LoadBase) {
 			LoadingScript loader = null;
 			loader = (LoadingScript)Instantiate (LoadingAnimation, transform.position, transform.rotation);
 			loader.Level = "MainBase";
 			Destroy (this);
 		}
-		if (LoadLevel == isTrue) {
+		if (LoadLevel) {
 			LoadingScript loader = (LoadingScript)Instantiate (LoadingAnimation, transform.position, transform.rotation);
 			loader.Level = Target.name;
 			Destroy (this);
@@ -222,8 +220,7 @@ public class MapCamera : MonoBehaviour
 	// Update is called once per frame
 	public void Update ()
 	{
-		bool isTrue = true;
-		if (Target == null || ShowUI == isTrue)
+		if (Target == null || ShowUI)
 		{
 			OffsetDOWN2 *= 0.9f;
 				if (!(OffsetDOWN >= Screen.height)) {
@@ -239,7 +236,7 @@ public class MapCamera : MonoBehaviour
 			OffsetDOWN *= 0.9f;
 		}
         
-        if (CharScreenLoaded == isTrue && !TurnedOFF) {
+        if (CharScreenLoaded && !TurnedOFF) {
             if (NPlayers < 6)
             {
                 PlayersToTake = null;

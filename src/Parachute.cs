@@ -12,8 +12,7 @@ public class Parachute : MonoBehaviour
 
 	public virtual void Start()
 	{
-		bool expected = true;
-		if (IsTutorial == expected)
+		if (IsTutorial)
 		{
 			InitialY = base.transform.position.y;
 		}

@@ -104,9 +104,8 @@ public class PlayerStats : MonoBehaviour
 
 	public virtual void OnGUI()
 	{
-		bool on = true;
 		GUI.depth = -1;
-		if (ShowUI == on)
+		if (ShowUI)
 		{
 			if (!(widthOffset <= - Screen.width))
 			{
@@ -398,12 +397,11 @@ public class PlayerStats : MonoBehaviour
 
 	public virtual void OnMouseDown()
 	{
-		bool on = true;
 		GameObject[] players = (GameObject[])null;
 		players = GameObject.FindGameObjectsWithTag("Player");
 		for (int i = 0; i < Extensions.get_length((global::System.Array)players); i++)
 		{
-			if ((Object)players[i] != (Object)gameObject && enabled == on)
+			if ((Object)players[i] != (Object)gameObject && enabled)
 			{
 				PlayerStats playerStats = (PlayerStats)null;
 				playerStats = (PlayerStats)players[i].GetComponent(typeof(PlayerStats));
@@ -416,9 +414,8 @@ public class PlayerStats : MonoBehaviour
 
 	public virtual void Movement()
 	{
-		bool on = true;
 		checkComp = (PathFind)gameObject.GetComponent(typeof(PathFind));
-		if ((Object)checkComp != (Object)null && checkComp.Done == on)
+		if ((Object)checkComp != (Object)null && checkComp.Done)
 		{
 			path = new Vector3[Extensions.get_length((global::System.Array)checkComp.path)];
 			path = checkComp.path;

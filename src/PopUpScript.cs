@@ -15,8 +15,7 @@ public class PopUpScript : MonoBehaviour
 
     public virtual void Start()
     {
-        bool flag = true;
-        if (FixY == flag)
+        if (FixY)
         {
             float num = base.transform.eulerAngles.y - 90;
             Vector3 vector = base.transform.eulerAngles;
@@ -24,7 +23,7 @@ public class PopUpScript : MonoBehaviour
             Vector3 vector2 = vector;
             base.transform.eulerAngles = vector2;
         }
-        if (RandomY == flag)
+        if (RandomY)
         {
             base.transform.localScale = base.transform.localScale * UnityEngine.Random.Range(0.5f, 1.5f);
         }
@@ -34,14 +33,13 @@ public class PopUpScript : MonoBehaviour
 
     public virtual void Update()
     {
-        bool flag = true;
         if (base.transform.localScale.x < StartingScale.x)
         {
             base.transform.localScale = base.transform.localScale + StartingScale * Time.deltaTime * 3;
             return;
         }
         base.transform.localScale = StartingScale;
-        if (IsCar == flag)
+        if (IsCar)
         {
             ((GoToMap)gameObject.GetComponent(typeof(GoToMap))).enabled = true;
         }

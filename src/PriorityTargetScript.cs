@@ -30,14 +30,13 @@ public class PriorityTargetScript : MonoBehaviour
 
     public virtual void Start()
     {
-        bool flag = true;
         MoveSpeed = MoveSpeed + UnityEngine.Random.Range(-MoveSpeed / 2, MoveSpeed / 2);
         CurrentTarget = GameObject.FindGameObjectWithTag("TargetMove");
         if (Height == 0)
         {
             Height = 1.5f;
         }
-        if (IsCivilian == flag)
+        if (IsCivilian)
         {
             AnimatorScript = (Animation)gameObject.GetComponentInChildren(typeof(Animation));
             AnimatorScript["CivPlayer_run_1handed"].speed = MoveSpeed * 0.8f;
@@ -49,7 +48,6 @@ public class PriorityTargetScript : MonoBehaviour
 
     public virtual void Update()
     {
-        bool flag = true;
         if (health <= 0)
         {
             if (AnimatorScript != null)
@@ -65,7 +63,7 @@ public class PriorityTargetScript : MonoBehaviour
             base.tag = "Untagged";
             base.enabled = false;
         }
-        if (IsCivilian == flag && health > 0)
+        if (IsCivilian && health > 0)
         {
             if (FollowTarget == null)
             {
@@ -135,7 +133,6 @@ public class PriorityTargetScript : MonoBehaviour
 
     public virtual void Move()
     {
-        bool flag = true;
         PathFind pathFind = (PathFind)gameObject.GetComponent(typeof(PathFind));
         if (pathFind == null && path.Length < 1)
         {
@@ -145,7 +142,7 @@ public class PriorityTargetScript : MonoBehaviour
             pathFind2.Target = CurrentTarget.transform.position;
         }
         pathFind = (PathFind)gameObject.GetComponent(typeof(PathFind));
-        if (pathFind != null && pathFind.Done == flag)
+        if (pathFind != null && pathFind.Done)
         {
             next = 0;
             path = new Vector3[pathFind.path.Length];

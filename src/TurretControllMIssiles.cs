@@ -66,7 +66,6 @@ public class TurretControllMIssiles : MonoBehaviour
 
 	public virtual void Atack ()
 	{
-		bool  isTrue = true;
 		AtackSpeedTimer += Time.deltaTime * (float)1;
 		bool  enemyInRange = false;
 		for (int  i = 0; i < System.Linq.Enumerable.Count<UnityEngine.GameObject>(ArraysList.targetsZombies); i++)
@@ -87,7 +86,7 @@ public class TurretControllMIssiles : MonoBehaviour
 
 		}
 
-		if (enemyInRange == isTrue && AtackSpeedTimer > AtackSpeed)
+		if (enemyInRange && AtackSpeedTimer > AtackSpeed)
 		{
 			for (int  i = 0; i < BarrelPoint.Length; i++)
 			{
@@ -104,7 +103,7 @@ public class TurretControllMIssiles : MonoBehaviour
 			}
 		}
 
-		if (enemyInRange == isTrue && AtackSpeedTimer > AtackSpeed)
+		if (enemyInRange && AtackSpeedTimer > AtackSpeed)
 		{
 			AtackSpeedTimer = 0;
 		}

@@ -25,13 +25,12 @@ public class TutorialImgAndText : MonoBehaviour
 
 	public virtual void Update ()
 	{
-		TimerToStart += Time.deltaTime * (float)1;
-		if (TimerToStart > (float)1)
+		TimerToStart += Time.deltaTime * 1;
+		if (TimerToStart > 1)
 		{
 			if (ExtraSize != 0)
 			{
-				float screenHeight = Screen.height;
-				ExtraSize = screenHeight * 0.2f;
+				ExtraSize = Screen.height * 0.2f;
 			}
 
 			if (PlayerPrefs.GetInt("LvlProgress") == LevelToShow || LevelToShow == -1)
@@ -52,43 +51,24 @@ public class TutorialImgAndText : MonoBehaviour
 
 	public virtual void OnGUI ()
 	{
-		bool  isTrue = true;
-		if (TimerToStart <= (float)1)
+		if (TimerToStart > 1 && ShowUI)
 		{
-		}
-		else if (ShowUI != isTrue)
-		{
-		}
-		else
-		{
-			if (ScreenXOffset <= (float)0)
+			if (ScreenXOffset > 0)
 			{
-			}
-			else
-			{
-				if (Time.timeScale <= 0.05f)
-				{
-				}
-				else
+				if (Time.timeScale > 0.05f)
 				{
 					Time.timeScale -= 5f * Time.deltaTime;
 				}
 
-				if (Time.timeScale >= 0.05f)
-				{
-				}
-				else
+				if (Time.timeScale < 0.05f)
 				{
 					Time.timeScale = 0.05f;
 				}
 
-				ScreenXOffset -= Time.deltaTime * (float)Screen.width * 3f;
+				ScreenXOffset -= Time.deltaTime * Screen.width * 3f;
 			}
 
-			if (DestroyText != isTrue)
-			{
-			}
-			else
+			if (DestroyText)
 			{
 				if (Time.timeScale >= 1f)
 				{
@@ -99,11 +79,8 @@ public class TutorialImgAndText : MonoBehaviour
 					Time.timeScale += 5f * Time.deltaTime;
 				}
 
-				ScreenXOffset -= Time.deltaTime * (float)Screen.width * 3f;
-				if (ScreenXOffset >= (float)-Screen.width)
-				{
-				}
-				else
+				ScreenXOffset -= Time.deltaTime * Screen.width * 3f;
+				if (ScreenXOffset < -Screen.width)
 				{
 					if (NextText != null)
 					{
@@ -115,44 +92,38 @@ public class TutorialImgAndText : MonoBehaviour
 
 			}
 
-			GUI.DrawTexture(new Rect(ScreenXOffset,(float)Screen.height * 0.05f,(float)Screen.width,(float)Screen.height * 0.75f + ExtraSize),Background);
+			GUI.DrawTexture(new Rect(ScreenXOffset,Screen.height * 0.05f,Screen.width,Screen.height * 0.75f + ExtraSize),Background);
 			Default.alignment = TextAnchor.UpperCenter;
-			float titleFontSize = (float)(Screen.width / 12);
-			Default.fontSize = Mathf.RoundToInt(titleFontSize);
-			GUI.Label(new Rect(ScreenXOffset,(float)Screen.height * 0.15f,(float)Screen.width,(float)Screen.height * 0.2f),string.Empty + Title[0],Default);
-			float subtitleFontSize = (float)(Screen.width / 15);
-			Default.fontSize = Mathf.RoundToInt(subtitleFontSize);
+			Default.fontSize = Mathf.RoundToInt(Screen.width / 12);
+			GUI.Label(new Rect(ScreenXOffset,Screen.height * 0.15f,Screen.width,Screen.height * 0.2f),string.Empty + Title[0],Default);
+			Default.fontSize = Mathf.RoundToInt(Screen.width / 15);
 			for (int  i = 1; i < Title.Length; i++)
 			{
-				GUI.Label(new Rect(ScreenXOffset,(float)Screen.height * 0.25f * (float)i,(float)Screen.width,(float)Screen.height * 0.2f),string.Empty + Title[i],Default);
+				GUI.Label(new Rect(ScreenXOffset,Screen.height * 0.25f * i,Screen.width,Screen.height * 0.2f),string.Empty + Title[i],Default);
 			}
 
 			Default.alignment = TextAnchor.UpperCenter;
-			float textFontSize = (float)(Screen.width / 17);
-			Default.fontSize = Mathf.RoundToInt(textFontSize);
+			Default.fontSize = Mathf.RoundToInt(Screen.width / 17);
 			for (int  i = 0; i < Text.Length; i++)
 			{
-				GUI.Label(new Rect(ScreenXOffset + (float)Screen.width * 0.2f,(float)Screen.height * 0.25f * (float)(i + 1) + (float)Screen.height * 0.07f - ExtraSize * 0.3f,(float)Screen.width * 0.6f,(float)Screen.height * 0.2f),string.Empty + Text[i],Default);
+				GUI.Label(new Rect(ScreenXOffset + Screen.width * 0.2f,Screen.height * 0.25f * (i + 1) + Screen.height * 0.07f - ExtraSize * 0.3f,Screen.width * 0.6f,Screen.height * 0.2f),string.Empty + Text[i],Default);
 			}
 
-			if (TakeToStore == isTrue)
+			if (TakeToStore)
 			{
-				Default.fontSize = Mathf.RoundToInt((float)(Screen.width / 12));
-				float pulse = Mathf.Sin(Time.time * (float)100) / 2f + 0.5f;
+				Default.fontSize = Mathf.RoundToInt(Screen.width / 12);
+				float pulse = Mathf.Sin(Time.time * 100) / 2f + 0.5f;
 				Color color = GUI.color;
-				float alphaValue = pulse;
-				float alpha = alphaValue;
-				color.a = alpha;
-				Color newColor = color;
-				GUI.color = newColor;
-				if (GUI.Button(new Rect(ScreenXOffset,(float)Screen.height * 0.6f,(float)Screen.width,(float)Screen.height * 0.1f),"Go To The Store",Default))
+				color.a = pulse;
+				GUI.color = color;
+				if (GUI.Button(new Rect(ScreenXOffset,Screen.height * 0.6f,Screen.width,Screen.height * 0.1f),"Go To The Store",Default))
 				{
 					Application.OpenURL("https://play.google.com/store/apps/details?id=com.example.tutorialgame&hl=en_GB");
 				}
 
 			}
 
-			if (GUI.Button(new Rect(ScreenXOffset,(float)Screen.height * 0.05f,(float)Screen.width,(float)Screen.height * 0.75f),string.Empty,string.Empty))
+			if (GUI.Button(new Rect(ScreenXOffset,Screen.height * 0.05f,Screen.width,Screen.height * 0.75f),string.Empty,string.Empty))
 			{
 				DestroyText = true;
 			}

@@ -14,10 +14,9 @@ public class WeaponRotationControll : MonoBehaviour
 
 	public virtual void Update ()
 	{
-		bool  isTrue = true;
 		if (AnimatorScript != null)
 		{
-			if (AnimatorScript.GetBool("Idle") == isTrue)
+			if (AnimatorScript.GetBool("Idle"))
 			{
 				Quaternion idleRotation = transform.localRotation;
 				idleRotation.eulerAngles = Rotations[0];
@@ -25,7 +24,7 @@ public class WeaponRotationControll : MonoBehaviour
 				transform.localPosition = Position[0];
 			}
 
-			if (AnimatorScript.GetBool("Walk") == isTrue)
+			if (AnimatorScript.GetBool("Walk"))
 			{
 				Quaternion walkRotation = transform.localRotation;
 				walkRotation.eulerAngles = Rotations[1];
@@ -33,7 +32,7 @@ public class WeaponRotationControll : MonoBehaviour
 				transform.localPosition = Position[1];
 			}
 
-			if (AnimatorScript.GetBool("Atack") == isTrue)
+			if (AnimatorScript.GetBool("Atack"))
 			{
 				Quaternion attackRotation = transform.localRotation;
 				attackRotation.eulerAngles = Rotations[2];
