@@ -69,12 +69,9 @@ public class Almanac : MonoBehaviour
                 CurrentChar = 0;
         }
         timer += Time.deltaTime * 2;
-        float number = Mathf.Lerp(current, array[CurrentChar].transform.position.x, timer);
-        Vector3 vector = transform.position;
-        float num = number;
-        transform.position = vector = new Vector3(num, vector.y, vector.z);
+        transform.position = new Vector3(Mathf.Lerp(current, array[CurrentChar].transform.position.x, timer), transform.position.y, transform.position.z);
         if (i > 0)
-            SwipePreviousTouch = (Vector3)Input.touches[0].position;
+            SwipePreviousTouch = Input.touches[0].position;
         else {
             Done = false;
             SwipePreviousTouch = new Vector3(0, 0, 0);
@@ -124,8 +121,7 @@ public class Almanac : MonoBehaviour
         }
 
         if (LoadLevel && !(Offset <= Screen.height)) {
-            LoadingScript clone = null;
-            clone = (LoadingScript)Instantiate(LoadingAnimation, transform.position, transform.rotation);
+            LoadingScript clone = (LoadingScript)Instantiate(LoadingAnimation, transform.position, transform.rotation);
             clone.Level = "MainMenu";
             Destroy(this);
             enabled = false;

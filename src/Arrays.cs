@@ -35,16 +35,14 @@ public class Arrays : MonoBehaviour
 
     public virtual void UpdateArray()
     {
-        GoToMap goToMap;
         if (Saga != string.Empty) {
-            goToMap = (GoToMap)FindObjectOfType(typeof(GoToMap));
+            GoToMap goToMap = (GoToMap)FindObjectOfType(typeof(GoToMap));
             goToMap.Saga = Saga;
         }
-        GoToMap goToMap2;
         if (UnlockChar) {
-            goToMap2 = (GoToMap)FindObjectOfType(typeof(GoToMap));
-            goToMap2.WichChar = WichChar;
-            goToMap2.UnlockChar = "Unlock";
+            GoToMap goToMap = (GoToMap)FindObjectOfType(typeof(GoToMap));
+            goToMap.WichChar = WichChar;
+            goToMap.UnlockChar = "Unlock";
         }
         OtherTargets = GameObject.FindGameObjectsWithTag("AtackableTargets");
         Priority = GameObject.FindGameObjectsWithTag("PriorityTarget");
@@ -52,16 +50,16 @@ public class Arrays : MonoBehaviour
         targets = GameObject.FindGameObjectsWithTag("Player");
         supplies = GameObject.FindGameObjectsWithTag("Supplies");
         targetsZombies = GameObject.FindGameObjectsWithTag("Enemy");
-        foreach (GameObject gameObject in targets)
-            if (gameObject.GetComponent(typeof(Character)) != null && maxLvl < ((Character)gameObject.GetComponent(typeof(Character))).Level)
-                maxLvl = ((Character)gameObject.GetComponent(typeof(Character))).Level;
+        foreach (GameObject target in targets)
+            if (target.GetComponent(typeof(Character)) != null && maxLvl < ((Character)target.GetComponent(typeof(Character))).Level)
+                maxLvl = ((Character)target.GetComponent(typeof(Character))).Level;
         if (!wait && SpawnWave2)
             SpawnWave = true;
         else
             SpawnWave = false;
-        foreach (GameObject gameObject2 in CheckZombies) {
-            if (((SpawnPoint)gameObject2.GetComponent(typeof(SpawnPoint))).noZombies) {
-                if (!SpawnWave && ((SpawnPoint)gameObject2.GetComponent(typeof(SpawnPoint))).NWaves > 0)
+        foreach (GameObject spawner in CheckZombies) {
+            if (((SpawnPoint)spawner.GetComponent(typeof(SpawnPoint))).noZombies) {
+                if (!SpawnWave && ((SpawnPoint)spawner.GetComponent(typeof(SpawnPoint))).NWaves > 0)
                     wait = true;
                 SpawnWave2 = true;
             } else {
@@ -70,8 +68,8 @@ public class Arrays : MonoBehaviour
                 break;
             }
         }
-        foreach (GameObject gameObject3 in CheckZombies) {
-            if (((SpawnPoint)gameObject3.GetComponent(typeof(SpawnPoint))).noZombies && ((SpawnPoint)gameObject3.GetComponent(typeof(SpawnPoint))).NWaves == -1)
+        foreach (GameObject spawner in CheckZombies) {
+            if (((SpawnPoint)spawner.GetComponent(typeof(SpawnPoint))).noZombies && ((SpawnPoint)spawner.GetComponent(typeof(SpawnPoint))).NWaves == -1)
                 EndMap = true;
             else {
                 EndMap = false;
@@ -84,13 +82,12 @@ public class Arrays : MonoBehaviour
     {
         if (Input.GetKeyDown(KeyCode.Escape)) {
             if (Application.loadedLevelName != "MainBase" && Application.loadedLevelName != "Tutorial" && Application.loadedLevelName != "Alamanac" && Application.loadedLevelName != "MainMenu") {
-                LoadingScript clone = null;
-                clone = (LoadingScript)Instantiate(LoadingAnimation, transform.position, transform.rotation);
+                LoadingScript clone = (LoadingScript)Instantiate(LoadingAnimation, transform.position, transform.rotation);
                 clone.Level = "MainBase";
                 Destroy(this);
             } else if (Application.loadedLevelName != "Tutorial" && Application.loadedLevelName != "MainMenu") {
-                LoadingScript loadingScript2 = (LoadingScript)Instantiate(LoadingAnimation, transform.position, transform.rotation);
-                loadingScript2.Level = "MainMenu";
+                LoadingScript clone = (LoadingScript)Instantiate(LoadingAnimation, transform.position, transform.rotation);
+                clone.Level = "MainMenu";
                 Destroy(this);
             }
             if (Application.loadedLevelName == "MainMenu")
@@ -112,26 +109,25 @@ public class Arrays : MonoBehaviour
 
     public virtual void RemoveNulls(GameObject[] array)
     {
-        GameObject gameObject = null;
+        GameObject lastFound = null;
         for (int i = 0; i < array.Length; i++)
             if (array[i] != null)
-                gameObject = array[i];
+                lastFound = array[i];
         for (int j = 0; j < array.Length; j++)
             if (array[j] == null)
-                array[j] = gameObject;
+                array[j] = lastFound;
     }
 
     public virtual void Flock()
     {
-        float num = default(float);
         for (int i = 0; i < targetsZombies.Length - 1; i++)
             if (targetsZombies[i] != null && targetsZombies[i + 1] != null && targetsZombies[i].layer == LayerMask.NameToLayer("Default") && !(Vector3.Distance(targetsZombies[i].transform.position, targetsZombies[i + 1].transform.position) >= 0.5f) && targetsZombies[i] != targetsZombies[i + 1]) {
-                num = UnityEngine.Random.Range(-0.2f, 0.2f);
-                targetsZombies[i].transform.position = targetsZombies[i].transform.position + new Vector3(num, 0, num) * 0.2f;
+                float jitter = UnityEngine.Random.Range(-0.2f, 0.2f);
+                targetsZombies[i].transform.position = targetsZombies[i].transform.position + new Vector3(jitter, 0, jitter) * 0.2f;
                 targetsZombies[i].transform.position = targetsZombies[i].transform.position - (targetsZombies[i + 1].transform.position - targetsZombies[i].transform.position) * 0.1f / 5;
                 if (!(targetsZombies[i].transform.position.x > 32) && !(targetsZombies[i].transform.position.x < 0) && !(targetsZombies[i].transform.position.z > 32) && targetsZombies[i].transform.position.z >= 0)
                     continue;
-                targetsZombies[i].transform.position = targetsZombies[i].transform.position - new Vector3(num, 0, num) * 0.2f;
+                targetsZombies[i].transform.position = targetsZombies[i].transform.position - new Vector3(jitter, 0, jitter) * 0.2f;
                 targetsZombies[i].transform.position = targetsZombies[i].transform.position + (targetsZombies[i + 1].transform.position - targetsZombies[i].transform.position) * 0.1f / 5;
             }
     }

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using Boo.Lang.Runtime;
 using UnityScript.Lang;
-using System.Runtime.CompilerServices;
 using UnityEngine;
 using Boo.Lang;
 
@@ -36,37 +35,22 @@ public class CameraBehavior : MonoBehaviour
 
     public virtual void Update()
     {
-        float num = Input.GetAxis("Mouse ScrollWheel") * 5;
-        if (!(transform.position.y + num >= 20))
-            if (!(transform.position.y + num <= 5)) {
-                float number = transform.position.y + num;
-                Vector3 vector = transform.position;
-                float num2 = number;
-                transform.position = vector = new Vector3(vector.x, num2, vector.z);
+        float scroll = Input.GetAxis("Mouse ScrollWheel") * 5;
+        if (!(transform.position.y + scroll >= 20))
+            if (!(transform.position.y + scroll <= 5)) {
+                transform.position = new Vector3(transform.position.x, transform.position.y + scroll, transform.position.z);
             }
         if (Input.GetKey(KeyCode.W)) {
-            float number2 = transform.position.z + Screen.height * Time.deltaTime * 0.01f;
-            Vector3 vector2 = transform.position;
-            float num3 = number2;
-            transform.position = vector2 = new Vector3(vector2.x, vector2.y, num3);
+            transform.position = new Vector3(transform.position.x, transform.position.y, transform.position.z + Screen.height * Time.deltaTime * 0.01f);
         }
         if (Input.GetKey(KeyCode.S)) {
-            float number3 = transform.position.z - Screen.height * Time.deltaTime * 0.01f;
-            Vector3 vector3 = transform.position;
-            float num4 = number3;
-            transform.position = vector3 = new Vector3(vector3.x, vector3.y, num4);
+            transform.position = new Vector3(transform.position.x, transform.position.y, transform.position.z - Screen.height * Time.deltaTime * 0.01f);
         }
         if (Input.GetKey(KeyCode.A)) {
-            float number4 = transform.position.x - Screen.width * Time.deltaTime * 0.01f;
-            Vector3 vector4 = transform.position;
-            float num5 = number4;
-            transform.position = vector4 = new Vector3(num5, vector4.y, vector4.z);
+            transform.position = new Vector3(transform.position.x - Screen.width * Time.deltaTime * 0.01f, transform.position.y, transform.position.z);
         }
         if (Input.GetKey(KeyCode.D)) {
-            float number5 = transform.position.x + Screen.width * Time.deltaTime * 0.01f;
-            Vector3 vector5 = transform.position;
-            float num6 = number5;
-            transform.position = vector5 = new Vector3(num6, vector5.y, vector5.z);
+            transform.position = new Vector3(transform.position.x + Screen.width * Time.deltaTime * 0.01f, transform.position.y, transform.position.z);
         }
         audio.pitch = Time.timeScale / 2 + 0.5f;
         int i = 0;
@@ -74,12 +58,12 @@ public class CameraBehavior : MonoBehaviour
             if (j.phase != TouchPhase.Ended && j.phase != TouchPhase.Canceled)
                 i++;
         if (i == 2 && !Swipe && !Rotate) {
-            float num8 = Vector3.Distance((Vector3)Input.touches[0].position, (Vector3)Input.touches[1].position);
+            float pinchDistance = Vector3.Distance(Input.touches[0].position, Input.touches[1].position);
             if (waitFrame > 3) {
                 Zoom = true;
-                ZoomSpeed = (num8 - ZoomPinchDistance) * Time.deltaTime * 2;
+                ZoomSpeed = (pinchDistance - ZoomPinchDistance) * Time.deltaTime * 2;
             }
-            ZoomPinchDistance = Vector3.Distance((Vector3)Input.touches[0].position, (Vector3)Input.touches[1].position);
+            ZoomPinchDistance = Vector3.Distance(Input.touches[0].position, Input.touches[1].position);
         }
         if (ZoomSpeed != 0) {
             transform.Translate(Vector3.forward * ZoomSpeed);
@@ -99,33 +83,21 @@ public class CameraBehavior : MonoBehaviour
                         VerticalSpeed = Time.deltaTime * (SwipePreviousTouch.y - Input.touches[0].position.y);
                         HorizontalSpeed = Time.deltaTime * (SwipePreviousTouch.x - Input.touches[0].position.x);
                     }
-                    SwipePreviousTouch = (Vector3)Input.touches[0].position;
+                    SwipePreviousTouch = Input.touches[0].position;
                 }
         if (!(transform.position.z >= -8)) {
-            int number6 = -8;
-            Vector3 vector6 = transform.position;
-            float num9 = number6;
-            transform.position = vector6 = new Vector3(vector6.x, vector6.y, num9);
+            transform.position = new Vector3(transform.position.x, transform.position.y, -8);
         }
         if (!(transform.position.z <= 13 + 15 * (1 - (transform.position.y - 4.5f) / 19))) {
-            float number7 = 13 + 15 * (1 - (transform.position.y - 4.5f) / 19);
-            Vector3 vector7 = transform.position;
-            float num10 = number7;
-            transform.position = vector7 = new Vector3(vector7.x, vector7.y, num10);
+            transform.position = new Vector3(transform.position.x, transform.position.y, 13 + 15 * (1 - (transform.position.y - 4.5f) / 19));
         }
         if (!(transform.position.x >= 0)) {
-            int number8 = 0;
-            Vector3 vector8 = transform.position;
-            float num11 = number8;
-            transform.position = vector8 = new Vector3(num11, vector8.y, vector8.z);
+            transform.position = new Vector3(0, transform.position.y, transform.position.z);
         }
         if (!(transform.position.x <= 32)) {
-            int number9 = 32;
-            Vector3 vector9 = transform.position;
-            float num12 = number9;
-            transform.position = vector9 = new Vector3(num12, vector9.y, vector9.z);
+            transform.position = new Vector3(32, transform.position.y, transform.position.z);
         }
-        float num13 = transform.position.y;
+        float Ypos = transform.position.y;
         if (VerticalSpeed != 0 || HorizontalSpeed != 0) {
             transform.Translate(Vector3.up * VerticalSpeed);
             VerticalSpeed *= 0.9f;
@@ -136,10 +108,7 @@ public class CameraBehavior : MonoBehaviour
             if (!(HorizontalSpeed <= -0.1f) && !(HorizontalSpeed >= 0.1f))
                 HorizontalSpeed = 0;
             if (!Zoom) {
-                float number10 = num13;
-                Vector3 vector10 = transform.position;
-                float num14 = number10;
-                transform.position = vector10 = new Vector3(vector10.x, num14, vector10.z);
+                transform.position = new Vector3(transform.position.x, Ypos, transform.position.z);
             } else {
                 VerticalSpeed = 0;
                 HorizontalSpeed = 0;
@@ -151,7 +120,7 @@ public class CameraBehavior : MonoBehaviour
                     Rotate = true;
                     RotateSpeed = Time.deltaTime * 3 * (SwipePreviousTouch.x - Input.touches[0].position.x);
                 }
-                SwipePreviousTouch = (Vector3)Input.touches[0].position;
+                SwipePreviousTouch = Input.touches[0].position;
             }
         if (RotateSpeed != 0) {
             transform.RotateAround(TargetCenterRotation.transform.position, Vector3.up, RotateSpeed);
@@ -164,11 +133,9 @@ public class CameraBehavior : MonoBehaviour
         else
             waitFrame++;
         if (Zoom || Swipe || Rotate) {
-            GameObject[] array = null;
-            array = GameObject.FindGameObjectsWithTag("Player");
-            for (int k = 0; k < array.Length; k++) {
-                Character character = null;
-                character = (Character)array[k].GetComponent(typeof(Character));
+            GameObject[] players = GameObject.FindGameObjectsWithTag("Player");
+            for (int k = 0; k < players.Length; k++) {
+                Character character = (Character)players[k].GetComponent(typeof(Character));
                 character.Move = false;
             }
         }

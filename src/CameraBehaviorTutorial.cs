@@ -273,13 +273,11 @@ public class CameraBehaviorTutorial : MonoBehaviour {
 
 		if (Zoom == true || Swipe == true || Rotate == true)
 		{
-			GameObject[] Player = null;
-			Player = GameObject.FindGameObjectsWithTag("Player");
-			for (var cnt = 0; cnt < Player.Length; cnt++)
+			GameObject[] Players = GameObject.FindGameObjectsWithTag("Player");
+			for (var cnt = 0; cnt < Players.Length; cnt++)
 			{
-				Character Move = null;
-				Move = (Character)Player[cnt].GetComponent(typeof(Character));
-				Move.Move = false;
+				Character unit = (Character)Players[cnt].GetComponent(typeof(Character));
+				unit.Move = false;
 			}
 		}
 	}

@@ -182,8 +182,7 @@ public class CarMission_Camera : MonoBehaviour
 		
 		if (Timer> 4.5f && Timer <= 5 && GameControl.SpecialMission) {
 			updatedGrids = true;
-			GameObject A = null;
-			A = (GameObject) Instantiate(Game_Camera,transform.position,transform.rotation);
+			Instantiate(Game_Camera,transform.position,transform.rotation);
 			
 			GridCheck Grid =(GridCheck)(FindObjectOfType(typeof(GridCheck)));
 			Grid.enabled = true;

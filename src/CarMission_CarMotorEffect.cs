@@ -11,14 +11,14 @@ public class CarMission_CarMotorEffect : MonoBehaviour
 	public void  Update (){
 		
 		float Y = 2.5f + Mathf.Sin (Time.time * 5) * 0.2f;
-		Vector3 turrent_ = transform.localScale;
-		turrent_.y = Y;
-		transform.localScale = turrent_;
+		Vector3 scale = transform.localScale;
+		scale.y = Y;
+		transform.localScale = scale;
 		
 		float Z = 2.5f + Mathf.Cos (Time.time * 5) * 0.2f;
-		Vector3 turrent1_ = transform.localScale;
-		turrent1_.z = Z;
-		transform.localScale = turrent1_;
+		scale = transform.localScale;
+		scale.z = Z;
+		transform.localScale = scale;
 
 	}
 	public void  Main (){}

@@ -53,16 +53,16 @@ public class Car_SpecialMissionControl : MonoBehaviour
 
 		if(LoadedSpawn == true)
 		{
-			Character[] Zombies = (Character[])FindObjectsOfType(typeof(Character));
-			bool count = false;
+			Character[] Survivors = (Character[])FindObjectsOfType(typeof(Character));
+			bool anyAlive = false;
 			
-			foreach(Character zombie in Zombies)
+			foreach(Character survivor in Survivors)
 			{
-				if(!zombie.Dead)
-					count = true;
+				if(!survivor.Dead)
+					anyAlive = true;
 			}
 
-			if(count == true)
+			if(anyAlive == true)
 				randomLvl.TimeBasedTimer -= Time.deltaTime *1;
 			
 			if(randomLvl.TimeBasedTimer <= 0)
@@ -105,12 +105,12 @@ public class Car_SpecialMissionControl : MonoBehaviour
 				CarSound.enabled = true;
 				GoToMap GoMap =(GoToMap)FindObjectOfType(typeof(GoToMap));
 				GoMap.enabled = false;
-				GridCheck GGg =(GridCheck)FindObjectOfType(typeof(GridCheck));
-				GGg.enabled = false;
-				PlayerSpawner hy =(PlayerSpawner)FindObjectOfType(typeof(PlayerSpawner));
-				hy.enabled = false;
-				Car_SpecialMissionControl hyg =(Car_SpecialMissionControl)FindObjectOfType(typeof(Car_SpecialMissionControl));
-				hyg.enabled = false;
+				GridCheck GridScript =(GridCheck)FindObjectOfType(typeof(GridCheck));
+				GridScript.enabled = false;
+				PlayerSpawner Spawner =(PlayerSpawner)FindObjectOfType(typeof(PlayerSpawner));
+				Spawner.enabled = false;
+				Car_SpecialMissionControl Control =(Car_SpecialMissionControl)FindObjectOfType(typeof(Car_SpecialMissionControl));
+				Control.enabled = false;
 				
 				Camera.main.gameObject.SetActive(false);
 			}

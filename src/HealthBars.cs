@@ -12,49 +12,49 @@ public class HealthBars : MonoBehaviour {
 	}
 	
 	public virtual void  Update (){
-		int NoEte= ArrayStorer.targetsZombies.Length;
-		int NoOEt= ArrayStorer.OtherTargets.Length;
-		NoEte += NoOEt;
+		int NBars= ArrayStorer.targetsZombies.Length;
+		int NOtherTargets= ArrayStorer.OtherTargets.Length;
+		NBars += NOtherTargets;
 		GameObject[] AllFences= null;
 		if(FenceHealth){
 			AllFences = GameObject.FindGameObjectsWithTag("Fence");
-			NoEte = AllFences.Length;
+			NBars = AllFences.Length;
 		}
 		GameObject[] DefendObject= null;
 		if(DefendHealth){
 			DefendObject = GameObject.FindGameObjectsWithTag("PriorityTarget");
-			NoEte = DefendObject.Length;
+			NBars = DefendObject.Length;
 		}
-		ThisParticleSystem.Emit(NoEte);
+		ThisParticleSystem.Emit(NBars);
 		ParticleSystem.Particle[] particles;
-		particles = new ParticleSystem.Particle[NoEte];
+		particles = new ParticleSystem.Particle[NBars];
 		this.particleSystem.GetParticles(particles);
 		int i;
 		if(((!FenceHealth && !DefendHealth))){
-			for (i = 0; (i < NoEte); i++){
-				if((i < (NoEte - NoOEt))){
+			for (i = 0; (i < NBars); i++){
+				if((i < (NBars - NOtherTargets))){
 					if((((ArrayStorer.targetsZombies[i] !=null) && (((Zombie)ArrayStorer.targetsZombies[i].GetComponent(typeof(Zombie))) !=null)) && (!(((Zombie)ArrayStorer.targetsZombies[i].GetComponent(typeof(Zombie))).health< 0)))){
-						Zombie atackable= (Zombie)ArrayStorer.targetsZombies[i].GetComponent(typeof(Zombie));
+						Zombie zombie= (Zombie)ArrayStorer.targetsZombies[i].GetComponent(typeof(Zombie));
 						particles[i].position = ArrayStorer.targetsZombies[i].transform.position;
 						Vector3 barPosition = particles[i].position;
 						barPosition.y = 1.5f;
 						particles[i].position = barPosition;
-						particles[i].startLifetime = atackable.Starthealth;
-						particles[i].lifetime = atackable.health;
+						particles[i].startLifetime = zombie.Starthealth;
+						particles[i].lifetime = zombie.health;
 					}
 					else{
 						particles[i].lifetime = 0;
 					}
 				}
 				else{
-					if((((ArrayStorer.OtherTargets[(i - (NoEte - NoOEt))] !=null) && (((AtackableTarget)ArrayStorer.OtherTargets[(i - (NoEte - NoOEt))].GetComponent(typeof(AtackableTarget))) !=null)) && (!(((AtackableTarget)ArrayStorer.OtherTargets[(i - (NoEte - NoOEt))].GetComponent(typeof(AtackableTarget))).Health< 0)))){
-						AtackableTarget atackable= (AtackableTarget)ArrayStorer.OtherTargets[(i - (NoEte - NoOEt))].GetComponent(typeof(AtackableTarget));
-						particles[i].position = ArrayStorer.OtherTargets[(i - (NoEte - NoOEt))].transform.position;
+					if((((ArrayStorer.OtherTargets[(i - (NBars - NOtherTargets))] !=null) && (((AtackableTarget)ArrayStorer.OtherTargets[(i - (NBars - NOtherTargets))].GetComponent(typeof(AtackableTarget))) !=null)) && (!(((AtackableTarget)ArrayStorer.OtherTargets[(i - (NBars - NOtherTargets))].GetComponent(typeof(AtackableTarget))).Health< 0)))){
+						AtackableTarget target= (AtackableTarget)ArrayStorer.OtherTargets[(i - (NBars - NOtherTargets))].GetComponent(typeof(AtackableTarget));
+						particles[i].position = ArrayStorer.OtherTargets[(i - (NBars - NOtherTargets))].transform.position;
 						Vector3 barPosition = particles[i].position;
 						barPosition.y = 1.5f;
 						particles[i].position = barPosition;
-						particles[i].startLifetime = atackable.StartHealth;
-						particles[i].lifetime = atackable.Health;
+						particles[i].startLifetime = target.StartHealth;
+						particles[i].lifetime = target.Health;
 					}
 					else{
 						particles[i].lifetime = 0;
@@ -63,16 +63,16 @@ public class HealthBars : MonoBehaviour {
 			}
 		}
 		if(FenceHealth){
-			for (i = 0; (i < NoEte); i++){
-				Fence Atackabled= (Fence)AllFences[i].GetComponent(typeof(Fence));
+			for (i = 0; (i < NBars); i++){
+				Fence fence= (Fence)AllFences[i].GetComponent(typeof(Fence));
 				if((AllFences[i] !=null) && (((Fence)AllFences[i].GetComponent(typeof(Fence))) !=null) && (!(((Fence)AllFences[i].GetComponent(typeof(Fence))).Health >= 50))){
 					particles[i].position = AllFences[i].transform.position;
 					Vector3 barPosition = particles[i].position;
-					barPosition.y = (2 + (Atackabled.Health / 50));
+					barPosition.y = (2 + (fence.Health / 50));
 					particles[i].position = barPosition;
 					particles[i].startLifetime = 50;
-					particles[i].size = ((Atackabled.Health / 50) + 2);
-					particles[i].lifetime = (Atackabled.Health + 0.1f);
+					particles[i].size = ((fence.Health / 50) + 2);
+					particles[i].lifetime = (fence.Health + 0.1f);
 				}
 				else{
 					particles[i].lifetime = 0;
@@ -80,24 +80,24 @@ public class HealthBars : MonoBehaviour {
 			}
 		}
 		if(DefendHealth){
-			for (i = 0; (i < NoEte); i++){
+			for (i = 0; (i < NBars); i++){
 				if(((DefendObject[i] !=null) && (((PriorityTargetScript)DefendObject[i].GetComponent(typeof(PriorityTargetScript))) !=null))){
-					PriorityTargetScript Atackabled= (PriorityTargetScript)DefendObject[i].GetComponent(typeof(PriorityTargetScript));
+					PriorityTargetScript target= (PriorityTargetScript)DefendObject[i].GetComponent(typeof(PriorityTargetScript));
 					particles[i].position = DefendObject[i].transform.position;
 					Vector3 barPosition = particles[i].position;
-					barPosition.x = (particles[i].position.x + Atackabled.Xoffset);
+					barPosition.x = (particles[i].position.x + target.Xoffset);
 					particles[i].position = barPosition;
 					barPosition = particles[i].position;
-					barPosition.y = Atackabled.Height;
+					barPosition.y = target.Height;
 					particles[i].position = barPosition;
-					particles[i].startLifetime = Atackabled.Starthealth;
-					particles[i].lifetime = Atackabled.health;
+					particles[i].startLifetime = target.Starthealth;
+					particles[i].lifetime = target.health;
 				}
 				else{
 					particles[i].lifetime = 0;
 				}
 			}
 		}
-		ThisParticleSystem.SetParticles(particles, NoEte);
+		ThisParticleSystem.SetParticles(particles, NBars);
 	}
 }

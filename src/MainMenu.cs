@@ -77,19 +77,15 @@ public class MainMenu : MonoBehaviour {
 	public float[] ClassRange;
 
 	public void OnGUI () {
-		var b=false;
 		if(MenuStage==1 || MenuStage==2)GUI.DrawTexture (new Rect (0,0,Screen.width,Screen.height), Button[5]);
-		if(MenuStage!=6 && b==false)b=true;
 		if(Offset){
 			ScreenXOffset=ScreenXOffset+Time.deltaTime*Screen.width*2;
-			if(MenuStage==6 && b==false || Stage==6 && b==false)b=true;
 			if(ScreenXOffset>Screen.width){
 				ScreenXOffset=Screen.width;
 				MenuStage=Stage;
 				Offset=false;
 			}
 		}else if (ScreenXOffset>0 && startStory==false){
-			if(MenuStage==6 && b==false || Stage==6 && b==false)b=true;
 			ScreenXOffset=ScreenXOffset-Time.deltaTime*Screen.width*2;
 		}
 		else if(startStory==false)ScreenXOffset=0;
@@ -306,9 +302,8 @@ public class MainMenu : MonoBehaviour {
 		if(startStory==true){
 			if(WaitTimer>1){
 				if(!endStory.GetCurrentAnimatorStateInfo(0).IsName("Base Layer.StartGame")){
-					LoadingScript ILoad=null;
-					ILoad=(LoadingScript)Instantiate(LoadingAnimation, transform.position, transform.rotation);
-					ILoad.Level="Tutorial";
+					LoadingScript loader=(LoadingScript)Instantiate(LoadingAnimation, transform.position, transform.rotation);
+					loader.Level="Tutorial";
 					Destroy(endStory.gameObject);	
 					Destroy(this);
 				}
@@ -320,9 +315,8 @@ public class MainMenu : MonoBehaviour {
 			GUI.DrawTexture (new Rect (Screen.width*0.1f, Screen.height*0.5f-Screen.width*0.4f, Screen.width*0.8f, Screen.width*0.8f), Button[20]);
 			Standard.fontSize=Mathf.RoundToInt(Screen.width/10);
 			GUI.Label (new Rect (0, Screen.height*0.5f+Screen.width*0.2f, Screen.width, Screen.height*0.1f), "Loading", Standard);
-			LoadingScript ILoad=null;
-			ILoad=(LoadingScript)Instantiate(LoadingAnimation, transform.position, transform.rotation);
-			ILoad.Level="Alamanac";
+			LoadingScript loader=(LoadingScript)Instantiate(LoadingAnimation, transform.position, transform.rotation);
+			loader.Level="Alamanac";
 			Destroy(this);
 		}
 		if(LoadLevel==true){
@@ -331,9 +325,8 @@ public class MainMenu : MonoBehaviour {
 			GUI.DrawTexture (new Rect (Screen.width*0.1f, Screen.height*0.5f-Screen.width*0.4f, Screen.width*0.8f, Screen.width*0.8f), Button[20]);
 			Standard.fontSize=Mathf.RoundToInt(Screen.width/10);
 			GUI.Label (new Rect (0, Screen.height*0.5f+Screen.width*0.2f, Screen.width, Screen.height*0.1f), "Loading", Standard);
-			LoadingScript ILoad=null;
-			ILoad=(LoadingScript)Instantiate(LoadingAnimation, transform.position, transform.rotation);
-			ILoad.Level="MainBase";
+			LoadingScript loader=(LoadingScript)Instantiate(LoadingAnimation, transform.position, transform.rotation);
+			loader.Level="MainBase";
 			Destroy(this);
 		}
 	}

@@ -332,7 +332,7 @@ public class PlayerStats : MonoBehaviour
 		}
 		if (activeTouches > 0)
 		{
-			SwipePreviousTouch = (Vector3)Input.touches[0].position;
+			SwipePreviousTouch = Input.touches[0].position;
 		}
 		else
 		{

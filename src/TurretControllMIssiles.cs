@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using System.Linq;
 
 [Serializable]
 public class TurretControllMIssiles : MonoBehaviour
@@ -19,7 +18,7 @@ public class TurretControllMIssiles : MonoBehaviour
 
 	public virtual void Start ()
 	{
-		ArraysList = (Arrays)((Arrays)FindObjectOfType(typeof(Arrays))).GetComponent(typeof(Arrays));
+		ArraysList = (Arrays)FindObjectOfType(typeof(Arrays));
 		for (int  i = 0; i < ArraysList.targets.Length; i++)
 		{
 			if (((Character)ArraysList.targets[i].GetComponent(typeof(Character))).Name == "Mechanic")
@@ -39,44 +38,34 @@ public class TurretControllMIssiles : MonoBehaviour
 			float scaleZ = Mathf.Lerp(transform.localScale.z,InitialScale,AtackSpeedTimer);
 			Vector3 scale = transform.localScale;
 			scale.z = scaleZ;
-			Vector3 newScale = scale;
-			transform.localScale = newScale;
+			transform.localScale = scale;
 			aimVector = CurrentTarget.transform.position - transform.position;
 			this.RotateFloat += Time.deltaTime * 1f + Time.deltaTime;
 			transform.rotation = Quaternion.Lerp(transform.rotation,Quaternion.LookRotation(aimVector.normalized),this.AtackSpeedTimer);
-			int  rotationX = 0;
 			Quaternion xRotation = transform.rotation;
 			Vector3 xEuler = xRotation.eulerAngles;
-			xEuler.x = rotationX;
-			Vector3 newXEuler = xEuler;
-			xRotation.eulerAngles = newXEuler;
-			Quaternion newXRotation = xRotation;
-			transform.rotation = newXRotation;
-			int  rotationZ = 250;
+			xEuler.x = 0;
+			xRotation.eulerAngles = xEuler;
+			transform.rotation = xRotation;
 			Quaternion zRotation = transform.rotation;
 			Vector3 zEuler = zRotation.eulerAngles;
-			zEuler.z = rotationZ;
-			Vector3 newZEuler = zEuler;
-			zRotation.eulerAngles = newZEuler;
-			Quaternion newZRotation = zRotation;
-			transform.rotation = newZRotation;
+			zEuler.z = 250;
+			zRotation.eulerAngles = zEuler;
+			transform.rotation = zRotation;
 		}
 		Atack();
 	}
 
 	public virtual void Atack ()
 	{
-		AtackSpeedTimer += Time.deltaTime * (float)1;
+		AtackSpeedTimer += Time.deltaTime * 1;
 		bool  enemyInRange = false;
-		for (int  i = 0; i < System.Linq.Enumerable.Count<UnityEngine.GameObject>(ArraysList.targetsZombies); i++)
+		for (int  i = 0; i < ArraysList.targetsZombies.Length; i++)
 		{
 			if (ArraysList.targetsZombies[i] != null)
 			{
 				float distance = Vector3.Distance(transform.position,ArraysList.targetsZombies[i].transform.position);
-				if (distance >= AtackRange)
-				{
-				}
-				else
+				if (distance < AtackRange)
 				{
 					enemyInRange = true;
 					break;
@@ -90,11 +79,10 @@ public class TurretControllMIssiles : MonoBehaviour
 		{
 			for (int  i = 0; i < BarrelPoint.Length; i++)
 			{
-				float scaleZ = (float)InitialScale * 0.7f;
+				float scaleZ = InitialScale * 0.7f;
 				Vector3 scale = transform.localScale;
 				scale.z = scaleZ;
-				Vector3 newScale = scale;
-				transform.localScale = newScale;
+				transform.localScale = scale;
 				Missile bulletTurret = null;
 				bulletTurret = (Missile)Instantiate(bullet,BarrelPoint[i].position,transform.rotation);
 				bulletTurret.Damage = Damage;

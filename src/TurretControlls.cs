@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using System.Linq;
 
 [Serializable]
 public class TurretControlls : MonoBehaviour
@@ -22,7 +21,7 @@ public class TurretControlls : MonoBehaviour
 	public virtual void Start ()
 	{
 		InitialScale = transform.localScale.z;
-		ArraysList = (Arrays)((Arrays)FindObjectOfType(typeof(Arrays))).GetComponent(typeof(Arrays));
+		ArraysList = (Arrays)FindObjectOfType(typeof(Arrays));
 		for (int  i = 0; i < ArraysList.targets.Length; i++)
 		{
 			if (((Character)ArraysList.targets[i].GetComponent(typeof(Character))).Name == "Mechanic")
@@ -49,8 +48,7 @@ public class TurretControlls : MonoBehaviour
 			float scaleZ = Mathf.Lerp(transform.localScale.z,InitialScale,AtackSpeedTimer);
 			Vector3 scale = transform.localScale;
 			scale.z = scaleZ;
-			Vector3 newScale = scale;
-			transform.localScale = newScale;
+			transform.localScale = scale;
 			if (AnimatorScript == null)
 			{
 				aimVector = transform.position - CurrentTarget.transform.position;
@@ -64,22 +62,16 @@ public class TurretControlls : MonoBehaviour
 			transform.rotation = Quaternion.Lerp(transform.rotation,Quaternion.LookRotation(aimVector.normalized),this.AtackSpeedTimer);
 			if (AnimatorScript == null)
 			{
-				int  rotationX = 0;
 				Quaternion xRotation = transform.rotation;
 				Vector3 xEuler = xRotation.eulerAngles;
-				xEuler.x = rotationX;
-				Vector3 newXEuler = xEuler;
-				xRotation.eulerAngles = newXEuler;
-				Quaternion newXRotation = xRotation;
-				transform.rotation = newXRotation;
-				int  rotationZ = 90;
+				xEuler.x = 0;
+				xRotation.eulerAngles = xEuler;
+				transform.rotation = xRotation;
 				Quaternion zRotation = transform.rotation;
 				Vector3 zEuler = zRotation.eulerAngles;
-				zEuler.z = rotationZ;
-				Vector3 newZEuler = zEuler;
-				zRotation.eulerAngles = newZEuler;
-				Quaternion newZRotation = zRotation;
-				transform.rotation = newZRotation;
+				zEuler.z = 90;
+				zRotation.eulerAngles = zEuler;
+				transform.rotation = zRotation;
 			}
 
 		}
@@ -93,20 +85,11 @@ public class TurretControlls : MonoBehaviour
 			AnimatorScript.SetBool("Atack",false);
 		}
 
-		AtackSpeedTimer += Time.deltaTime * (float)1;
-		if (CurrentTarget == null)
-		{
-		}
-		else if (AtackSpeedTimer <= AtackSpeed)
-		{
-		}
-		else
+		AtackSpeedTimer += Time.deltaTime * 1;
+		if (CurrentTarget != null && AtackSpeedTimer > AtackSpeed)
 		{
 			float distance = Vector3.Distance(transform.position,CurrentTarget.transform.position);
-			if (distance >= AtackRange)
-			{
-			}
-			else
+			if (distance < AtackRange)
 			{
 				if (AnimatorScript != null)
 				{
@@ -115,42 +98,41 @@ public class TurretControlls : MonoBehaviour
 
 				AtackSpeedTimer = 0;
 				Projectile bulletTurret = null;
-				float scaleZ = (float)InitialScale * 0.7f;
+				float scaleZ = InitialScale * 0.7f;
 				Vector3 scale = transform.localScale;
 				scale.z = scaleZ;
-				Vector3 newScale = scale;
-				transform.localScale = newScale;
+				transform.localScale = scale;
 				bulletTurret = (Projectile)Instantiate(bullet,BarrelPoint.position,transform.rotation);
 				bulletTurret.Target = CurrentTarget;
 				bulletTurret.Damage = Damage;
-				Zombie Zombi = (Zombie)CurrentTarget.GetComponent(typeof(Zombie));
-				if (Zombi != null)
+				Zombie zombie = (Zombie)CurrentTarget.GetComponent(typeof(Zombie));
+				if (zombie != null)
 				{
-					Zombi.planedDmg = Zombi.planedDmg + Damage;
-					if ((Zombi.health - Zombi.planedDmg) <= 0)
+					zombie.planedDmg = zombie.planedDmg + Damage;
+					if ((zombie.health - zombie.planedDmg) <= 0)
 					{
 						if (Mechanic != null)
 						{
-							Mechanic.Experience = (int)(Mechanic.Experience + Zombi.Exp);
+							Mechanic.Experience = (int)(Mechanic.Experience + zombie.Exp);
 						}
 
-						Zombi.dead = true;
+						zombie.dead = true;
 						CurrentTarget = null;
 					}
 
 				}
 				else
 				{
-					Crow Corbo = (Crow)CurrentTarget.GetComponent(typeof(Crow));
-					Corbo.planedDmg = Corbo.planedDmg + Damage;
-					if ((Corbo.health - Corbo.planedDmg) <= 0)
+					Crow crow = (Crow)CurrentTarget.GetComponent(typeof(Crow));
+					crow.planedDmg = crow.planedDmg + Damage;
+					if ((crow.health - crow.planedDmg) <= 0)
 					{
 						if (Mechanic != null)
 						{
-							Mechanic.Experience = Mechanic.Experience + Corbo.Exp;
+							Mechanic.Experience = Mechanic.Experience + crow.Exp;
 						}
 
-						Corbo.dead = true;
+						crow.dead = true;
 						CurrentTarget = null;
 					}
 
@@ -164,12 +146,12 @@ public class TurretControlls : MonoBehaviour
 
 	public virtual void GetTarget ()
 	{
-		for (int  i = 0; i < System.Linq.Enumerable.Count<UnityEngine.GameObject>(ArraysList.targetsZombies); i++)
+		for (int  i = 0; i < ArraysList.targetsZombies.Length; i++)
 		{
 			if (ArraysList.targetsZombies[i] != null)
 			{
-				Zombie Zombi = (Zombie)ArraysList.targetsZombies[i].GetComponent(typeof(Zombie));
-				if (Zombi != null)
+				Zombie zombie = (Zombie)ArraysList.targetsZombies[i].GetComponent(typeof(Zombie));
+				if (zombie != null)
 				{
 					if (OtherWeapon != null)
 					{
@@ -177,16 +159,13 @@ public class TurretControlls : MonoBehaviour
 						{
 							if (OtherWeapon.CurrentTarget != ArraysList.targetsZombies[i])
 							{
-								if (Zombi.dead == false)
+								if (zombie.dead == false)
 								{
 									if (CurrentTarget != null)
 									{
 										float targetDistance = Vector3.Distance(ArraysList.targetsZombies[i].transform.position,transform.position);
 										float currentDistance = Vector3.Distance(CurrentTarget.transform.position,transform.position);
-										if (targetDistance > currentDistance)
-										{
-										}
-										else
+										if (targetDistance <= currentDistance)
 										{
 											if (CurrentTarget != ArraysList.targetsZombies[i])
 											{
@@ -223,8 +202,8 @@ public class TurretControlls : MonoBehaviour
 				}
 				else
 				{
-					Crow Corbo = (Crow)ArraysList.targetsZombies[i].GetComponent(typeof(Crow));
-					if (Corbo.dead == false)
+					Crow crow = (Crow)ArraysList.targetsZombies[i].GetComponent(typeof(Crow));
+					if (crow.dead == false)
 					{
 						if (CheckRayCast(transform.position,ArraysList.targetsZombies[i].transform.position) == false)
 						{
@@ -232,10 +211,7 @@ public class TurretControlls : MonoBehaviour
 							{
 								float targetDistance = Vector3.Distance(ArraysList.targetsZombies[i].transform.position,transform.position);
 								float currentDistance = Vector3.Distance(CurrentTarget.transform.position,transform.position);
-								if (targetDistance > currentDistance)
-								{
-								}
-								else
+								if (targetDistance <= currentDistance)
 								{
 									if (CurrentTarget != ArraysList.targetsZombies[i])
 									{
