@@ -87,7 +87,7 @@ public class CarMission_GameController : UnityEngine.MonoBehaviour
 			HorizontalSpeed += swipeMoveVal;
 			
 		}
-		var rndr = UnityEngine.Random.Range(0,UnityScript.Lang.Extensions.get_length(Audioclips));
+		var rndr = UnityEngine.Random.Range(0,Audioclips.Length);
 		if (!(Player.transform.position.x <= -1)&&(!(HorizontalSpeed >= -2)&&((MoveTimer == 0)&&((!GameOver)&&(CameraScript.StartAnimationCheck == true)))))
 		{
 			audio.PlayOneShot(Audioclips[rndr]);
@@ -180,10 +180,9 @@ public class CarMission_GameController : UnityEngine.MonoBehaviour
 		if ((ObstaclesSpawnTimer >= Speed*0.06f))
 		{
 			ObstaclesSpawnTimer = 0;
-			var go  = (UnityEngine.GameObject) null;
-			var i = UnityEngine.Random.Range(0,UnityScript.Lang.Extensions.get_length(Obstacles));
+			var i = UnityEngine.Random.Range(0,Obstacles.Length);
 			int rand = UnityEngine.Random.Range(-1,2);
-			go = (UnityEngine.GameObject) UnityEngine.Object.Instantiate(Obstacles[i],new UnityEngine.Vector3(rand,0,30),Obstacles[i].transform.rotation);
+			UnityEngine.Object.Instantiate(Obstacles[i],new UnityEngine.Vector3(rand,0,30),Obstacles[i].transform.rotation);
 			
 		}
 	}
@@ -196,19 +195,18 @@ public class CarMission_GameController : UnityEngine.MonoBehaviour
 			if (!(LastDecor.transform.position.z > 29))
 			{
 				var go  = (UnityEngine.GameObject) null;
-				var i = UnityEngine.Random.Range(0,UnityScript.Lang.Extensions.get_length(Decor));
+				var i = UnityEngine.Random.Range(0,Decor.Length);
 				var rand1 = UnityEngine.Random.Range(0,100);
 				if (rand1 >= 50)
 				{
 					rand = UnityEngine.Random.Range(-4-CounterRight,-3-CounterRight);
 					go = (UnityEngine.GameObject) UnityEngine.Object.Instantiate(Decor[i],new UnityEngine.Vector3(rand,0,30),Decor[i].transform.rotation);
 					var rotR = UnityEngine.Random.Range(0,360);
-					var go2 = go.transform.rotation;
-					var eulerF = go2.eulerAngles;
+					var rotation = go.transform.rotation;
+					var eulerF = rotation.eulerAngles;
 					eulerF.y = rotR;
-					go2.eulerAngles = eulerF;
-					var tmp0 = go2;
-					go.transform.rotation = tmp0;
+					rotation.eulerAngles = eulerF;
+					go.transform.rotation = rotation;
 					CounterRight += 2;
 				}
 				else
@@ -216,12 +214,11 @@ public class CarMission_GameController : UnityEngine.MonoBehaviour
 					rand = UnityEngine.Random.Range(3+CounterLeft,4+CounterLeft);
 					go = (UnityEngine.GameObject) UnityEngine.Object.Instantiate(Decor[i],new UnityEngine.Vector3(rand,0,30),Decor[i].transform.rotation);
 					var rotR1 = UnityEngine.Random.Range(0,360);
-					var go3 = go.transform.rotation;
-					var eulerF1 = go3.eulerAngles;
+					var rotation = go.transform.rotation;
+					var eulerF1 = rotation.eulerAngles;
 					eulerF1.y = rotR1;
-					go3.eulerAngles = eulerF1;
-					var tmp01 = go3;
-					go.transform.rotation = tmp01;
+					rotation.eulerAngles = eulerF1;
+					go.transform.rotation = rotation;
 					CounterLeft += 2;
 				}
 				LastDecor = go;
@@ -232,12 +229,11 @@ public class CarMission_GameController : UnityEngine.MonoBehaviour
 			rand = UnityEngine.Random.Range(3+CounterLeft,4+CounterLeft);
 			var go = (UnityEngine.GameObject) UnityEngine.Object.Instantiate(Decor[0],new UnityEngine.Vector3(rand,0,30),Decor[0].transform.rotation);
 			var rotR1 = UnityEngine.Random.Range(0,360);
-			var go1 = go.transform.rotation;
-			var eulerF = go1.eulerAngles;
+			var rotation = go.transform.rotation;
+			var eulerF = rotation.eulerAngles;
 			eulerF.y = rotR1;
-			go1.eulerAngles = eulerF;
-			var tmp0 = go1;
-			go.transform.rotation = tmp0;
+			rotation.eulerAngles = eulerF;
+			go.transform.rotation = rotation;
 			CounterLeft += 2;
 			LastDecor = go;
 		}
@@ -253,17 +249,15 @@ public class CarMission_GameController : UnityEngine.MonoBehaviour
 		{
 			if (!(LastRoad.transform.position.z > 29))
 			{
-				var go  = (UnityEngine.GameObject) null;
-				var i = UnityEngine.Random.Range(0,UnityScript.Lang.Extensions.get_length(Road));
-				go = (UnityEngine.GameObject) UnityEngine.Object.Instantiate(Road[i],new UnityEngine.Vector3(0,0,LastRoad.transform.position.z + 2 - UnityEngine.Time.deltaTime * Speed),Road[i].transform.rotation);
+				var i = UnityEngine.Random.Range(0,Road.Length);
+				var go = (UnityEngine.GameObject) UnityEngine.Object.Instantiate(Road[i],new UnityEngine.Vector3(0,0,LastRoad.transform.position.z + 2 - UnityEngine.Time.deltaTime * Speed),Road[i].transform.rotation);
 				LastRoad = go;
 				return;
 			}
 		}
 		if (LastRoad == null)
 		{
-			var go1  = (UnityEngine.GameObject) null;
-			go1 = (UnityEngine.GameObject) UnityEngine.Object.Instantiate(Road[0],new UnityEngine.Vector3(0,0,31),Road[0].transform.rotation);
+			var go1 = (UnityEngine.GameObject) UnityEngine.Object.Instantiate(Road[0],new UnityEngine.Vector3(0,0,31),Road[0].transform.rotation);
 			LastRoad = go1;
 			return;
 		}
@@ -278,7 +272,7 @@ public class CarMission_GameController : UnityEngine.MonoBehaviour
 			{
 				var playerInfo = UnityEngine.PlayerPrefs.GetString("Player" + i);
 				var playerInfoItem = playerInfo.Split("z"[0]);
-				if (UnityScript.Lang.Extensions.get_length((System.Array) playerInfoItem) > 2)
+				if (playerInfoItem.Length > 2)
 				{
 					int xp;
 					System.Int32.TryParse(playerInfoItem[6], out xp);
@@ -306,10 +300,9 @@ public class CarMission_GameController : UnityEngine.MonoBehaviour
 		}
 		if (GuiColorAlpha>0)
 		{
-			var colorA_L = GuiColorAlpha;
-			var color_L = UnityEngine.GUI.color;
-			color_L.a = colorA_L;
-			UnityEngine.GUI.color = color_L;
+			var color = UnityEngine.GUI.color;
+			color.a = GuiColorAlpha;
+			UnityEngine.GUI.color = color;
 			Standard.fontSize = UnityEngine.Mathf.RoundToInt(UnityEngine.Screen.width/10);
 			Standard.alignment = UnityEngine.TextAnchor.UpperLeft;
 			UnityEngine.GUI.color = new UnityEngine.Color(0.2f,1,0.2f,GuiColorAlpha);
@@ -341,16 +334,14 @@ public class CarMission_GameController : UnityEngine.MonoBehaviour
 			if (!(EGMGuiColorAlpha >= 2))
 			{
 				EGMGuiColorAlpha += UnityEngine.Time.deltaTime*0.15f;
-				var tmp0 = UnityEngine.Camera.main.transform.position;
-				float tmp1 = tmp0.z - (UnityEngine.Time.deltaTime * 2);
-				UnityEngine.Camera.main.transform.position = new UnityEngine.Vector3(tmp0.x,tmp0.y,tmp1);
+				var camPos = UnityEngine.Camera.main.transform.position;
+				UnityEngine.Camera.main.transform.position = new UnityEngine.Vector3(camPos.x,camPos.y,camPos.z - (UnityEngine.Time.deltaTime * 2));
 			}
 			else
 			{
 				if (mapLvl > UnityEngine.PlayerPrefs.GetInt("LvlProgress"))
 					UnityEngine.PlayerPrefs.SetInt("LvlProgress",mapLvl);
-				var loadingAnim  = (LoadingScript) null;
-				loadingAnim = (LoadingScript) UnityEngine.Object.Instantiate(LoadingAnimation,transform.position,transform.rotation);
+				var loadingAnim = (LoadingScript) UnityEngine.Object.Instantiate(LoadingAnimation,transform.position,transform.rotation);
 				loadingAnim.Level = "MainBase";
 				UnityEngine.Object.Destroy(this);
 				enabled = false;
@@ -370,16 +361,14 @@ public class CarMission_GameController : UnityEngine.MonoBehaviour
 				UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(UnityEngine.Screen.width*0.5f,UnityEngine.Screen.height*0.8f,UnityEngine.Screen.width*0.5f,UnityEngine.Screen.height*0.2f),Textures[6]);
 				if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width*0.55f,UnityEngine.Screen.height*0.8f,UnityEngine.Screen.width*0.4f,UnityEngine.Screen.height*0.2f),"Retry",Standard))
 				{
-					var loadingAnim  = (LoadingScript) null;
-					loadingAnim = (LoadingScript) UnityEngine.Object.Instantiate(LoadingAnimation,transform.position,transform.rotation);
+					var loadingAnim = (LoadingScript) UnityEngine.Object.Instantiate(LoadingAnimation,transform.position,transform.rotation);
 					loadingAnim.Level = UnityEngine.Application.loadedLevelName;
 					UnityEngine.Object.Destroy(this);
 				}
 				UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(0,UnityEngine.Screen.height*0.8f,UnityEngine.Screen.width*0.5f,UnityEngine.Screen.height*0.2f),Textures[7]);
 				if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width*0.05f,UnityEngine.Screen.height*0.8f,UnityEngine.Screen.width*0.4f,UnityEngine.Screen.height*0.2f),"Main Base",Standard))
 				{
-					var loadingAnim1  = (LoadingScript) null;
-					loadingAnim1 = (LoadingScript) UnityEngine.Object.Instantiate(LoadingAnimation,transform.position,transform.rotation);
+					var loadingAnim1 = (LoadingScript) UnityEngine.Object.Instantiate(LoadingAnimation,transform.position,transform.rotation);
 					loadingAnim1.Level = "MainBase";
 					UnityEngine.Object.Destroy(this);
 				}
@@ -397,19 +386,15 @@ public class CarMission_GameController : UnityEngine.MonoBehaviour
 			Player.transform.position = UnityEngine.Vector3.Lerp(CarLastPos,CarLastPos + new UnityEngine.Vector3(1,0,0),MoveTimer);
 			if (!(MoveTimer < 0.5f))
 			{
-				var tmp0_L = UnityEngine.Vector3.Lerp(new UnityEngine.Vector3(0,15,0),new UnityEngine.Vector3(0,0,0),(MoveTimer-0.5f)*2);
-				var tmp1_L = Player.transform.rotation;
-				tmp1_L.eulerAngles = tmp0_L;
-				var tmp3_L = tmp1_L;
-				Player.transform.rotation = tmp3_L;
+				var rotation = Player.transform.rotation;
+				rotation.eulerAngles = UnityEngine.Vector3.Lerp(new UnityEngine.Vector3(0,15,0),new UnityEngine.Vector3(0,0,0),(MoveTimer-0.5f)*2);
+				Player.transform.rotation = rotation;
 			}
 			else
 			{
-				var tmp5_L = UnityEngine.Vector3.Lerp(new UnityEngine.Vector3(0,0,0),new UnityEngine.Vector3(0,15,0),MoveTimer*2);
-				var tmp6_L = Player.transform.rotation;
-				tmp6_L.eulerAngles = tmp5_L;
-				var tmp8_L = tmp6_L;
-				Player.transform.rotation = tmp8_L;
+				var rotation = Player.transform.rotation;
+				rotation.eulerAngles = UnityEngine.Vector3.Lerp(new UnityEngine.Vector3(0,0,0),new UnityEngine.Vector3(0,15,0),MoveTimer*2);
+				Player.transform.rotation = rotation;
 			}
 		}
 		if (MoveLeft)
@@ -418,28 +403,22 @@ public class CarMission_GameController : UnityEngine.MonoBehaviour
 			Player.transform.position = UnityEngine.Vector3.Lerp(CarLastPos,CarLastPos - new UnityEngine.Vector3(1,0,0),MoveTimer);
 			if (!(MoveTimer < 0.5f))
 			{
-				var tmp0_L1 = UnityEngine.Vector3.Lerp(new UnityEngine.Vector3(0,-15,0),new UnityEngine.Vector3(0,0,0),(MoveTimer-0.5f)*2);
-				var tmp1_L1 = Player.transform.rotation;
-				tmp1_L1.eulerAngles = tmp0_L1;
-				var tmp3_L1 = tmp1_L1;
-				Player.transform.rotation = tmp3_L1;
+				var rotation = Player.transform.rotation;
+				rotation.eulerAngles = UnityEngine.Vector3.Lerp(new UnityEngine.Vector3(0,-15,0),new UnityEngine.Vector3(0,0,0),(MoveTimer-0.5f)*2);
+				Player.transform.rotation = rotation;
 			}
 			else
 			{
-				var tmp5_L1 = UnityEngine.Vector3.Lerp(new UnityEngine.Vector3(0,0,0),new UnityEngine.Vector3(0,-15,0),MoveTimer*2);
-				var tmp6_L1 = Player.transform.rotation;
-				tmp6_L1.eulerAngles = tmp5_L1;
-				var tmp8_L1 = tmp6_L1;
-				Player.transform.rotation = tmp8_L1;
+				var rotation = Player.transform.rotation;
+				rotation.eulerAngles = UnityEngine.Vector3.Lerp(new UnityEngine.Vector3(0,0,0),new UnityEngine.Vector3(0,-15,0),MoveTimer*2);
+				Player.transform.rotation = rotation;
 			}
 		}
 		if (!(MoveTimer < 1))
 		{
-			int tmp0 = UnityEngine.Mathf.RoundToInt(Player.transform.position.x);
-			UnityEngine.Vector3 tmp1 = Player.transform.position;
-			tmp1.x = tmp0;
-			var tmp2 = tmp1;
-			Player.transform.position = tmp2;
+			UnityEngine.Vector3 position = Player.transform.position;
+			position.x = UnityEngine.Mathf.RoundToInt(Player.transform.position.x);
+			Player.transform.position = position;
 			MoveTimer = 0;
 			MoveRight = false;
 			MoveLeft = false;

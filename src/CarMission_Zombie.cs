@@ -15,13 +15,11 @@ public class CarMission_Zombie : UnityEngine.MonoBehaviour
 		MoveSpeed = UnityEngine.Random.Range(0.1f,0.4f);
 		Player = UnityEngine.GameObject.FindGameObjectsWithTag("Car");
 		GameControl = (CarMission_GameController) FindObjectOfType(typeof(CarMission_GameController));
-		var rotR = UnityEngine.Random.Range(0,360);
-		var go = transform.rotation;
-		var eulerF = go.eulerAngles;
-		eulerF.y = rotR;
-		go.eulerAngles = eulerF;
-		var tmp0 = go;
-		transform.rotation = tmp0;
+		var rotation = transform.rotation;
+		var eulerF = rotation.eulerAngles;
+		eulerF.y = UnityEngine.Random.Range(0,360);
+		rotation.eulerAngles = eulerF;
+		transform.rotation = rotation;
 		var anim = (UnityEngine.Animation) gameObject.GetComponentInChildren(typeof(UnityEngine.Animation));
 		if (anim.clip.name != "Zombie_Walk")
 			anim.Play("Zombie_Walk");
@@ -29,7 +27,7 @@ public class CarMission_Zombie : UnityEngine.MonoBehaviour
 		foreach (UnityEngine.Renderer meshMat in mats)
 		{
 			if (((UnityEngine.Component) meshMat).tag == "Body")
-				meshMat.material = TextureMat[UnityEngine.Random.Range(0,UnityScript.Lang.Extensions.get_length(TextureMat))];
+				meshMat.material = TextureMat[UnityEngine.Random.Range(0,TextureMat.Length)];
 		}
 	}
 	
@@ -41,11 +39,9 @@ public class CarMission_Zombie : UnityEngine.MonoBehaviour
 	
 	public virtual void  Movement()
 	{
-		var tmp0 = transform.position.z - UnityEngine.Time.deltaTime * GameControl.Speed;
-		UnityEngine.Vector3 tmp1 = transform.position;
-		tmp1.z = tmp0;
-		var tmp2 = tmp1;
-		transform.position = tmp2;
+		UnityEngine.Vector3 position = transform.position;
+		position.z -= UnityEngine.Time.deltaTime * GameControl.Speed;
+		transform.position = position;
 		transform.Translate(UnityEngine.Vector3.forward * UnityEngine.Time.deltaTime * MoveSpeed);
 	}
 	
@@ -55,10 +51,9 @@ public class CarMission_Zombie : UnityEngine.MonoBehaviour
 		{
 			if (!(UnityEngine.Vector3.Distance(transform.position,device.transform.position) >= 0.5f))
 			{
-				var death  = (UnityEngine.GameObject) null;
 				GameControl.ScreenEffectSlow = true;
 				GameControl.NZombiesKilt = GameControl.NZombiesKilt + 1;
-				death = (UnityEngine.GameObject) UnityEngine.Object.Instantiate(Death,transform.position,Death.transform.rotation);
+				UnityEngine.Object.Instantiate(Death,transform.position,Death.transform.rotation);
 				audio.Play();
 				transform.localScale = new UnityEngine.Vector3(0,0,0);
 				gameObject.tag = "Untagged";

@@ -17,11 +17,9 @@ public class PopUpScript : MonoBehaviour
     {
         if (FixY)
         {
-            float num = base.transform.eulerAngles.y - 90;
-            Vector3 vector = base.transform.eulerAngles;
-            vector.y = num;
-            Vector3 vector2 = vector;
-            base.transform.eulerAngles = vector2;
+            Vector3 angles = base.transform.eulerAngles;
+            angles.y -= 90;
+            base.transform.eulerAngles = angles;
         }
         if (RandomY)
         {

@@ -43,7 +43,7 @@ public class PriorityTargetScript : MonoBehaviour
             AnimatorScript.Play("CivPlayerCower");
         }
         Starthealth = health;
-        ArraysList = (Arrays)((GameObject)GameObject.FindGameObjectWithTag("Arrays")).GetComponent(typeof(Arrays));
+        ArraysList = (Arrays)GameObject.FindGameObjectWithTag("Arrays").GetComponent(typeof(Arrays));
     }
 
     public virtual void Update()
@@ -75,16 +75,14 @@ public class PriorityTargetScript : MonoBehaviour
                 Marker.SetActive(false);
             }
             Flock();
-            GameObject[] array = ArraysList.targets;
-            int i = 0;
-            GameObject[] array2 = array;
-            for (int length = array2.Length; i < length; i++)
+            GameObject[] units = ArraysList.targets;
+            for (int i = 0; i < units.Length; i++)
             {
-                if (FollowTarget == null || Vector3.Distance(array2[i].transform.position, base.transform.position) < Vector3.Distance(FollowTarget.transform.position, base.transform.position))
+                if (FollowTarget == null || Vector3.Distance(units[i].transform.position, base.transform.position) < Vector3.Distance(FollowTarget.transform.position, base.transform.position))
                 {
-                    if (Vector3.Distance(array2[i].transform.position, base.transform.position) < 2)
+                    if (Vector3.Distance(units[i].transform.position, base.transform.position) < 2)
                     {
-                        FollowTarget = array2[i];
+                        FollowTarget = units[i];
                     }
                 }
             }
@@ -99,22 +97,21 @@ public class PriorityTargetScript : MonoBehaviour
                     AnimatorScript.Play("CivIdle");
                 }
             }
-            GameObject gameObject = GameObject.FindGameObjectWithTag("TargetMove");
-            if (gameObject != null)
+            GameObject escapePoint = GameObject.FindGameObjectWithTag("TargetMove");
+            if (escapePoint != null)
             {
-                if (!(Vector3.Distance(base.transform.position, gameObject.transform.position) >= 1))
+                if (!(Vector3.Distance(base.transform.position, escapePoint.transform.position) >= 1))
                 {
                     HeliMovement heliMovement = (HeliMovement)UnityEngine.Object.FindObjectOfType(typeof(HeliMovement));
-                    FollowTarget = gameObject;
-                    Rope[] array3 = (Rope[])UnityEngine.Object.FindObjectsOfType(typeof(Rope));
-                    if (array3.Length == 0)
+                    FollowTarget = escapePoint;
+                    Rope[] ropes = (Rope[])UnityEngine.Object.FindObjectsOfType(typeof(Rope));
+                    if (ropes.Length == 0)
                     {
                         AnimatorScript.Play("CivHeliRise");
                         GridCheck gridCheck = (GridCheck)UnityEngine.Object.FindObjectOfType(typeof(GridCheck));
                         gridCheck.SurvivorSafe = true;
                         base.gameObject.tag = "Untagged";
-                        Rope rope = null;
-                        rope = (Rope)UnityEngine.Object.Instantiate(HeliRope, base.transform.position, base.transform.rotation);
+                        Rope rope = (Rope)UnityEngine.Object.Instantiate(HeliRope, base.transform.position, base.transform.rotation);
                         rope.Civilian = base.gameObject.transform;
                         rope.HeliCopter = heliMovement.transform;
                         UnityEngine.Object.Destroy(this);
@@ -136,10 +133,10 @@ public class PriorityTargetScript : MonoBehaviour
         PathFind pathFind = (PathFind)gameObject.GetComponent(typeof(PathFind));
         if (pathFind == null && path.Length < 1)
         {
-            UnityEngine.Object.Destroy((PathFind)gameObject.GetComponent(typeof(PathFind)));
+            UnityEngine.Object.Destroy(gameObject.GetComponent(typeof(PathFind)));
             gameObject.AddComponent(typeof(PathFind));
-            PathFind pathFind2 = (PathFind)gameObject.GetComponent(typeof(PathFind));
-            pathFind2.Target = CurrentTarget.transform.position;
+            pathFind = (PathFind)gameObject.GetComponent(typeof(PathFind));
+            pathFind.Target = CurrentTarget.transform.position;
         }
         pathFind = (PathFind)gameObject.GetComponent(typeof(PathFind));
         if (pathFind != null && pathFind.Done)
