@@ -1,6 +1,5 @@
 using Boo.Lang.Runtime;
 using UnityEngine;
-using UnityScript.Lang;
 using System.Collections;
 
 [System.Serializable]
@@ -109,53 +108,52 @@ public class PlayerStats : MonoBehaviour
 		{
 			if (!(widthOffset <= - Screen.width))
 			{
-				GUI.DrawTexture(new Rect((float)widthOffset, 0f, (float)Screen.width, (float)Screen.height), Background[0]);
-				GUI.DrawTexture(new Rect(widthOffset + (float)Screen.width * 0.25f + Mathf.Sin(Time.time * 2.5f) * (float)Screen.width * 0.3f, (float)Screen.height * 0.4f, (float)Screen.width * 0.5f, (float)Screen.height * 0.15f), Background[3]);
+				GUI.DrawTexture(new Rect(widthOffset, 0f, Screen.width, Screen.height), Background[0]);
+				GUI.DrawTexture(new Rect(widthOffset + Screen.width * 0.25f + Mathf.Sin(Time.time * 2.5f) * Screen.width * 0.3f, Screen.height * 0.4f, Screen.width * 0.5f, Screen.height * 0.15f), Background[3]);
 				Standard.alignment = TextAnchor.UpperCenter;
 				Standard.fontSize = Mathf.RoundToInt(Screen.width / 10);
-				GUI.DrawTexture(new Rect(widthOffset + (float)Screen.width * 0.5f - (float)Screen.width * 0.38f / 2f, (float)Screen.height * 0.2f, (float)Screen.width * 0.38f, (float)Screen.width * 0.38f), ClassPic);
-				GUI.DrawTexture(new Rect((float)widthOffset, 0f, (float)Screen.width, (float)Screen.height * 0.1f), Background[4]);
-				GUI.Label(new Rect((float)widthOffset, (float)Screen.height * 0.01f, (float)Screen.width, (float)Screen.height * 0.1f), RuntimeServices.op_Addition(string.Empty, ClassName[PlayerPrefs.GetInt("Language")]), Standard);
+				GUI.DrawTexture(new Rect(widthOffset + Screen.width * 0.5f - Screen.width * 0.38f / 2f, Screen.height * 0.2f, Screen.width * 0.38f, Screen.width * 0.38f), ClassPic);
+				GUI.DrawTexture(new Rect(widthOffset, 0f, Screen.width, Screen.height * 0.1f), Background[4]);
+				GUI.Label(new Rect(widthOffset, Screen.height * 0.01f, Screen.width, Screen.height * 0.1f), RuntimeServices.op_Addition(string.Empty, ClassName[PlayerPrefs.GetInt("Language")]), Standard);
 				Standard.fontSize = Mathf.RoundToInt(Screen.width / 15);
-				GUI.Label(new Rect((float)widthOffset, (float)Screen.height * 0.1f, (float)Screen.width, (float)Screen.height * 0.1f), RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(string.Empty, Rank[PlayerPrefs.GetInt("Language")]), ":"), Script.Level), Standard);
+				GUI.Label(new Rect(widthOffset, Screen.height * 0.1f, Screen.width, Screen.height * 0.1f), RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(string.Empty, Rank[PlayerPrefs.GetInt("Language")]), ":"), Script.Level), Standard);
 				Standard.fontSize = Mathf.RoundToInt(Screen.width / 20);
 				Standard.alignment = TextAnchor.MiddleCenter;
 				float rankProgress = Script.Level % 5;
-				float progressFraction = default(float);
-				progressFraction = rankProgress / 5f;
+				float progressFraction = rankProgress / 5f;
 				if (Script.Level < 15)
 				{
 					GUI.color = new Color(1f, 1f, 1f, 0.5f);
-					GUI.DrawTexture(new Rect(widthOffset + (float)Screen.width * 0.1f, (float)Screen.height * 0.5f, (float)Screen.width * 0.8f, (float)Screen.height * 0.05f), newAbilityBar[0]);
+					GUI.DrawTexture(new Rect(widthOffset + Screen.width * 0.1f, Screen.height * 0.5f, Screen.width * 0.8f, Screen.height * 0.05f), newAbilityBar[0]);
 					GUI.color = new Color(0.1f, progressFraction + 0.5f, 0.5f + Mathf.Sin(Time.time * 5) / 4);
-					GUI.DrawTexture(new Rect(widthOffset + (float)Screen.width * 0.1f, (float)Screen.height * 0.5f, (float)Screen.width * 0.8f * progressFraction, (float)Screen.height * 0.05f), newAbilityBar[0]);
+					GUI.DrawTexture(new Rect(widthOffset + Screen.width * 0.1f, Screen.height * 0.5f, Screen.width * 0.8f * progressFraction, Screen.height * 0.05f), newAbilityBar[0]);
 					GUI.color = new Color(0f, 0f, 0f);
-					GUI.Label(new Rect((float)widthOffset, (float)Screen.height * 0.45f, (float)Screen.width, (float)Screen.height * 0.15f), RuntimeServices.op_Addition(RuntimeServices.op_Addition("Next Ability In ", 5 - rankProgress), " Ranks"), Standard);
+					GUI.Label(new Rect(widthOffset, Screen.height * 0.45f, Screen.width, Screen.height * 0.15f), RuntimeServices.op_Addition(RuntimeServices.op_Addition("Next Ability In ", 5 - rankProgress), " Ranks"), Standard);
 				}
 				GUI.color = new Color(1f, 1f, 1f);
 				Standard.alignment = TextAnchor.MiddleLeft;
-				GUI.DrawTexture(new Rect(widthOffset + (float)Screen.width - (float)Screen.width * 0.9f, (float)Screen.height * 0.55f, (float)Screen.width * 0.08f, (float)Screen.width * 0.08f), Background[6]);
-				GUI.Label(new Rect(widthOffset + (float)Screen.width - (float)Screen.width * 0.8f, (float)Screen.height * 0.5f, (float)Screen.width * 0.8f, (float)Screen.height * 0.15f), RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(string.Empty, Health[PlayerPrefs.GetInt("Language")]), ": "), Script.MaxHealth.ToString("#.0")), Standard);
-				GUI.DrawTexture(new Rect(widthOffset + (float)Screen.width - (float)Screen.width * 0.9f, (float)Screen.height * 0.6f, (float)Screen.width * 0.08f, (float)Screen.width * 0.08f), Background[5]);
-				GUI.Label(new Rect(widthOffset + (float)Screen.width - (float)Screen.width * 0.8f, (float)Screen.height * 0.55f, (float)Screen.width * 0.8f, (float)Screen.height * 0.15f), RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(string.Empty, Damage[PlayerPrefs.GetInt("Language")]), ": "), Script.Damage.ToString("#.0")), Standard);
-				GUI.DrawTexture(new Rect(widthOffset + (float)Screen.width - (float)Screen.width * 0.9f, (float)Screen.height * 0.65f, (float)Screen.width * 0.08f, (float)Screen.width * 0.08f), Background[8]);
-				GUI.Label(new Rect(widthOffset + (float)Screen.width - (float)Screen.width * 0.8f, (float)Screen.height * 0.6f, (float)Screen.width * 0.8f, (float)Screen.height * 0.15f), RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(string.Empty, AtackSpeed[PlayerPrefs.GetInt("Language")]), ": "), (1 / Script.AtackSpeed).ToString("#.0")), Standard);
-				GUI.DrawTexture(new Rect(widthOffset + (float)Screen.width - (float)Screen.width * 0.9f, (float)Screen.height * 0.7f, (float)Screen.width * 0.08f, (float)Screen.width * 0.08f), Background[7]);
-				GUI.Label(new Rect(widthOffset + (float)Screen.width - (float)Screen.width * 0.8f, (float)Screen.height * 0.65f, (float)Screen.width * 0.8f, (float)Screen.height * 0.15f), RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(string.Empty, Range[PlayerPrefs.GetInt("Language")]), ": "), Script.Range.ToString("#.0")), Standard);
-				GUI.DrawTexture(new Rect(widthOffset + (float)Screen.width - (float)Screen.width * 0.9f, (float)Screen.height * 0.75f, (float)Screen.width * 0.08f, (float)Screen.width * 0.08f), Background[9]);
-				GUI.Label(new Rect(widthOffset + (float)Screen.width - (float)Screen.width * 0.8f, (float)Screen.height * 0.7f, (float)Screen.width * 0.8f, (float)Screen.height * 0.15f), RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(string.Empty, Experience[PlayerPrefs.GetInt("Language")]), ": "), Script.Experience), "/"), (Script.Level + 1) * 100), Standard);
+				GUI.DrawTexture(new Rect(widthOffset + Screen.width - Screen.width * 0.9f, Screen.height * 0.55f, Screen.width * 0.08f, Screen.width * 0.08f), Background[6]);
+				GUI.Label(new Rect(widthOffset + Screen.width - Screen.width * 0.8f, Screen.height * 0.5f, Screen.width * 0.8f, Screen.height * 0.15f), RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(string.Empty, Health[PlayerPrefs.GetInt("Language")]), ": "), Script.MaxHealth.ToString("#.0")), Standard);
+				GUI.DrawTexture(new Rect(widthOffset + Screen.width - Screen.width * 0.9f, Screen.height * 0.6f, Screen.width * 0.08f, Screen.width * 0.08f), Background[5]);
+				GUI.Label(new Rect(widthOffset + Screen.width - Screen.width * 0.8f, Screen.height * 0.55f, Screen.width * 0.8f, Screen.height * 0.15f), RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(string.Empty, Damage[PlayerPrefs.GetInt("Language")]), ": "), Script.Damage.ToString("#.0")), Standard);
+				GUI.DrawTexture(new Rect(widthOffset + Screen.width - Screen.width * 0.9f, Screen.height * 0.65f, Screen.width * 0.08f, Screen.width * 0.08f), Background[8]);
+				GUI.Label(new Rect(widthOffset + Screen.width - Screen.width * 0.8f, Screen.height * 0.6f, Screen.width * 0.8f, Screen.height * 0.15f), RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(string.Empty, AtackSpeed[PlayerPrefs.GetInt("Language")]), ": "), (1 / Script.AtackSpeed).ToString("#.0")), Standard);
+				GUI.DrawTexture(new Rect(widthOffset + Screen.width - Screen.width * 0.9f, Screen.height * 0.7f, Screen.width * 0.08f, Screen.width * 0.08f), Background[7]);
+				GUI.Label(new Rect(widthOffset + Screen.width - Screen.width * 0.8f, Screen.height * 0.65f, Screen.width * 0.8f, Screen.height * 0.15f), RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(string.Empty, Range[PlayerPrefs.GetInt("Language")]), ": "), Script.Range.ToString("#.0")), Standard);
+				GUI.DrawTexture(new Rect(widthOffset + Screen.width - Screen.width * 0.9f, Screen.height * 0.75f, Screen.width * 0.08f, Screen.width * 0.08f), Background[9]);
+				GUI.Label(new Rect(widthOffset + Screen.width - Screen.width * 0.8f, Screen.height * 0.7f, Screen.width * 0.8f, Screen.height * 0.15f), RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(string.Empty, Experience[PlayerPrefs.GetInt("Language")]), ": "), Script.Experience), "/"), (Script.Level + 1) * 100), Standard);
 				Standard.fontSize = Mathf.RoundToInt(Screen.width / 10);
 			}
 			Standard.alignment = TextAnchor.MiddleCenter;
 			widthOffsetPage2 = widthOffset + Screen.width;
 			widthOffsetPage3 = widthOffset + Screen.width * 2;
-			GUI.DrawTexture(new Rect((float)widthOffsetPage2, 0f, (float)Screen.width, (float)Screen.height), Background[1]);
-			GUI.DrawTexture(new Rect((float)widthOffsetPage3, 0f, (float)Screen.width, (float)Screen.height), Background[2]);
+			GUI.DrawTexture(new Rect(widthOffsetPage2, 0f, Screen.width, Screen.height), Background[1]);
+			GUI.DrawTexture(new Rect(widthOffsetPage3, 0f, Screen.width, Screen.height), Background[2]);
 			Standard.fontSize = Mathf.RoundToInt(Screen.width / 10);
-			GUI.DrawTexture(new Rect((float)widthOffsetPage2, 0f, (float)Screen.width, (float)Screen.height * 0.17f), Background[4]);
-			GUI.DrawTexture(new Rect((float)widthOffsetPage3, 0f, (float)Screen.width, (float)Screen.height * 0.17f), Background[4]);
-			GUI.Label(new Rect((float)widthOffsetPage2, 0f, (float)Screen.width, (float)Screen.height * 0.17f), RuntimeServices.op_Addition(string.Empty, Ability2Title[PlayerPrefs.GetInt("Language")]), Standard);
-			GUI.Label(new Rect((float)widthOffsetPage3, 0f, (float)Screen.width, (float)Screen.height * 0.17f), RuntimeServices.op_Addition(string.Empty, AbilityTitle[PlayerPrefs.GetInt("Language")]), Standard);
+			GUI.DrawTexture(new Rect(widthOffsetPage2, 0f, Screen.width, Screen.height * 0.17f), Background[4]);
+			GUI.DrawTexture(new Rect(widthOffsetPage3, 0f, Screen.width, Screen.height * 0.17f), Background[4]);
+			GUI.Label(new Rect(widthOffsetPage2, 0f, Screen.width, Screen.height * 0.17f), RuntimeServices.op_Addition(string.Empty, Ability2Title[PlayerPrefs.GetInt("Language")]), Standard);
+			GUI.Label(new Rect(widthOffsetPage3, 0f, Screen.width, Screen.height * 0.17f), RuntimeServices.op_Addition(string.Empty, AbilityTitle[PlayerPrefs.GetInt("Language")]), Standard);
 			Standard.alignment = TextAnchor.UpperLeft;
 			Standard.fontSize = Mathf.RoundToInt(Screen.width / 25);
 			float pulseAlpha = Mathf.Sin(Time.time * 5) / 3 + 0.66f;
@@ -176,21 +174,21 @@ public class PlayerStats : MonoBehaviour
 				}
 				if (abilityIndex == 0)
 				{
-					GUI.Label(new Rect((float)widthOffsetPage2 + (float)Screen.width * 0.4f, (float)Screen.height * 0.2f + (float)Screen.height * 0.2f * abilityIndex, (float)Screen.width * 0.5f, (float)Screen.height * 0.18f), RuntimeServices.op_Addition(string.Empty, Ability2lvl1[PlayerPrefs.GetInt("Language")]), Standard);
+					GUI.Label(new Rect(widthOffsetPage2 + Screen.width * 0.4f, Screen.height * 0.2f + Screen.height * 0.2f * abilityIndex, Screen.width * 0.5f, Screen.height * 0.18f), RuntimeServices.op_Addition(string.Empty, Ability2lvl1[PlayerPrefs.GetInt("Language")]), Standard);
 				}
 				else if (abilityIndex == 1)
 				{
-					GUI.Label(new Rect((float)widthOffsetPage2 + (float)Screen.width * 0.4f, (float)Screen.height * 0.2f + (float)Screen.height * 0.2f * abilityIndex, (float)Screen.width * 0.5f, (float)Screen.height * 0.18f), RuntimeServices.op_Addition(string.Empty, Ability2lvl2[PlayerPrefs.GetInt("Language")]), Standard);
+					GUI.Label(new Rect(widthOffsetPage2 + Screen.width * 0.4f, Screen.height * 0.2f + Screen.height * 0.2f * abilityIndex, Screen.width * 0.5f, Screen.height * 0.18f), RuntimeServices.op_Addition(string.Empty, Ability2lvl2[PlayerPrefs.GetInt("Language")]), Standard);
 				}
 				else if (abilityIndex == 2)
 				{
-					GUI.Label(new Rect((float)widthOffsetPage2 + (float)Screen.width * 0.4f, (float)Screen.height * 0.2f + (float)Screen.height * 0.2f * abilityIndex, (float)Screen.width * 0.5f, (float)Screen.height * 0.18f), RuntimeServices.op_Addition(string.Empty, Ability2lvl3[PlayerPrefs.GetInt("Language")]), Standard);
+					GUI.Label(new Rect(widthOffsetPage2 + Screen.width * 0.4f, Screen.height * 0.2f + Screen.height * 0.2f * abilityIndex, Screen.width * 0.5f, Screen.height * 0.18f), RuntimeServices.op_Addition(string.Empty, Ability2lvl3[PlayerPrefs.GetInt("Language")]), Standard);
 				}
 				if (Script.TechTree1Lvl - 1 >= abilityIndex)
 				{
 					GUI.color = new Color(1f, 1f, 1f);
 				}
-				if (GUI.Button(new Rect((float)widthOffsetPage2 + (float)Screen.width * 0.1f, (float)Screen.height * 0.2f + (float)Screen.height * 0.2f * abilityIndex, (float)Screen.height * 0.15f, (float)Screen.height * 0.15f), AbilityTexture1[abilityIndex], Standard) && Script.TechTree1Lvl == abilityIndex && HorizontalSpeed == 0f)
+				if (GUI.Button(new Rect(widthOffsetPage2 + Screen.width * 0.1f, Screen.height * 0.2f + Screen.height * 0.2f * abilityIndex, Screen.height * 0.15f, Screen.height * 0.15f), AbilityTexture1[abilityIndex], Standard) && Script.TechTree1Lvl == abilityIndex && HorizontalSpeed == 0f)
 				{
 					if (Script.Level >= 0 && Script.TechTree1Lvl + Script.TechTree2Lvl == 0 || (Script.Level >= 5 && Script.TechTree1Lvl + Script.TechTree2Lvl == 1 || (Script.Level >= 10 && Script.TechTree1Lvl + Script.TechTree2Lvl == 2 || Script.Level >= 15 && Script.TechTree1Lvl + Script.TechTree2Lvl == 3)))
 					{
@@ -212,21 +210,21 @@ public class PlayerStats : MonoBehaviour
 				}
 				if (abilityIndex == 0)
 				{
-					GUI.Label(new Rect((float)widthOffsetPage3 + (float)Screen.width * 0.4f, (float)Screen.height * 0.2f + (float)Screen.height * 0.2f * abilityIndex, (float)Screen.width * 0.5f, (float)Screen.height * 0.18f), RuntimeServices.op_Addition(string.Empty, Abilitylvl1[PlayerPrefs.GetInt("Language")]), Standard);
+					GUI.Label(new Rect(widthOffsetPage3 + Screen.width * 0.4f, Screen.height * 0.2f + Screen.height * 0.2f * abilityIndex, Screen.width * 0.5f, Screen.height * 0.18f), RuntimeServices.op_Addition(string.Empty, Abilitylvl1[PlayerPrefs.GetInt("Language")]), Standard);
 				}
 				else if (abilityIndex == 1)
 				{
-					GUI.Label(new Rect((float)widthOffsetPage3 + (float)Screen.width * 0.4f, (float)Screen.height * 0.2f + (float)Screen.height * 0.2f * abilityIndex, (float)Screen.width * 0.5f, (float)Screen.height * 0.18f), RuntimeServices.op_Addition(string.Empty, Abilitylvl2[PlayerPrefs.GetInt("Language")]), Standard);
+					GUI.Label(new Rect(widthOffsetPage3 + Screen.width * 0.4f, Screen.height * 0.2f + Screen.height * 0.2f * abilityIndex, Screen.width * 0.5f, Screen.height * 0.18f), RuntimeServices.op_Addition(string.Empty, Abilitylvl2[PlayerPrefs.GetInt("Language")]), Standard);
 				}
 				else if (abilityIndex == 2)
 				{
-					GUI.Label(new Rect((float)widthOffsetPage3 + (float)Screen.width * 0.4f, (float)Screen.height * 0.2f + (float)Screen.height * 0.2f * abilityIndex, (float)Screen.width * 0.5f, (float)Screen.height * 0.18f), RuntimeServices.op_Addition(string.Empty, Abilitylvl3[PlayerPrefs.GetInt("Language")]), Standard);
+					GUI.Label(new Rect(widthOffsetPage3 + Screen.width * 0.4f, Screen.height * 0.2f + Screen.height * 0.2f * abilityIndex, Screen.width * 0.5f, Screen.height * 0.18f), RuntimeServices.op_Addition(string.Empty, Abilitylvl3[PlayerPrefs.GetInt("Language")]), Standard);
 				}
 				if (Script.TechTree2Lvl - 1 >= abilityIndex)
 				{
 					GUI.color = new Color(1f, 1f, 1f);
 				}
-				if (GUI.Button(new Rect((float)widthOffsetPage3 + (float)Screen.width * 0.1f, (float)Screen.height * 0.2f + (float)Screen.height * 0.2f * abilityIndex, (float)Screen.height * 0.15f, (float)Screen.height * 0.15f), AbilityTexture2[abilityIndex], Standard) && Script.TechTree2Lvl == abilityIndex && HorizontalSpeed == 0f)
+				if (GUI.Button(new Rect(widthOffsetPage3 + Screen.width * 0.1f, Screen.height * 0.2f + Screen.height * 0.2f * abilityIndex, Screen.height * 0.15f, Screen.height * 0.15f), AbilityTexture2[abilityIndex], Standard) && Script.TechTree2Lvl == abilityIndex && HorizontalSpeed == 0f)
 				{
 					if (Script.Level >= 0 && Script.TechTree1Lvl + Script.TechTree2Lvl == 0 || (Script.Level >= 5 && Script.TechTree1Lvl + Script.TechTree2Lvl == 1 || (Script.Level >= 10 && Script.TechTree1Lvl + Script.TechTree2Lvl == 2 || Script.Level >= 15 && Script.TechTree1Lvl + Script.TechTree2Lvl == 3)))
 					{
@@ -239,16 +237,16 @@ public class PlayerStats : MonoBehaviour
 			Standard.alignment = TextAnchor.MiddleCenter;
 			Standard.fontSize = Mathf.RoundToInt(Screen.width / 10);
 			GUI.color = new Color(1f, 1f, 1f);
-			GUI.DrawTexture(new Rect(0f, (float)Screen.height * 0.85f, (float)Screen.width * 0.5f, (float)Screen.height * 0.15f), Plank);
+			GUI.DrawTexture(new Rect(0f, Screen.height * 0.85f, Screen.width * 0.5f, Screen.height * 0.15f), Plank);
 			if (PlayerPrefs.GetInt("Suplies") < 50)
 			{
 				GUI.color = Color.red;
 			}
 			if (Script.Level < 10)
 			{
-				GUI.DrawTexture(new Rect((float)Screen.width * 0.5f + (float)Screen.height * 0.075f, (float)Screen.height * 0.85f, (float)Screen.height * 0.15f, (float)Screen.height * 0.15f), Background[10]);
+				GUI.DrawTexture(new Rect(Screen.width * 0.5f + Screen.height * 0.075f, Screen.height * 0.85f, Screen.height * 0.15f, Screen.height * 0.15f), Background[10]);
 			}
-			if (PlayerPrefs.GetInt("Suplies") >= 50 && Script.Level < 10 && GUI.Button(new Rect((float)Screen.width * 0.5f + (float)Screen.height * 0.075f, (float)Screen.height * 0.85f, (float)Screen.height * 0.15f, (float)Screen.height * 0.15f), string.Empty, string.Empty))
+			if (PlayerPrefs.GetInt("Suplies") >= 50 && Script.Level < 10 && GUI.Button(new Rect(Screen.width * 0.5f + Screen.height * 0.075f, Screen.height * 0.85f, Screen.height * 0.15f, Screen.height * 0.15f), string.Empty, string.Empty))
 			{
 				audio.PlayOneShot(AudioAbility);
 				Script.Level = Script.Level + 1;
@@ -256,7 +254,7 @@ public class PlayerStats : MonoBehaviour
 			}
 			GUI.color = new Color(1f, 1f, 1f, 1f);
 			PlayerSpawner spawner;
-			if (GUI.Button(new Rect(0f, (float)Screen.height * 0.85f, (float)Screen.width * 0.5f, (float)Screen.height * 0.15f), RuntimeServices.op_Addition(string.Empty, Back[PlayerPrefs.GetInt("Language")]), Standard))
+			if (GUI.Button(new Rect(0f, Screen.height * 0.85f, Screen.width * 0.5f, Screen.height * 0.15f), RuntimeServices.op_Addition(string.Empty, Back[PlayerPrefs.GetInt("Language")]), Standard))
 			{
 				audio.PlayOneShot(ButtonAudio);
 				ShowUI = !ShowUI;
@@ -277,7 +275,7 @@ public class PlayerStats : MonoBehaviour
 	public virtual void Start()
 	{
 		Script = (Character)GetComponent(typeof(Character));
-		if ((Object)audio != (Object)null)
+		if (audio != null)
 		{
 			audio.volume = PlayerPrefs.GetFloat("SFXVolume") * 0.7f;
 		}
@@ -293,12 +291,12 @@ public class PlayerStats : MonoBehaviour
 		{
 			Movement();
 			Talk();
-			if ((Object)Target == (Object)null)
+			if (Target == null)
 			{
 				IdleTimer -= Time.deltaTime * 1;
 				if (!(IdleTimer >= 0))
 				{
-					int targetIndex = Random.Range(0, ((global::System.Array)TargetList).Length);
+					int targetIndex = Random.Range(0, TargetList.Length);
 					Target = TargetList[targetIndex];
 					GrabPath();
 				}
@@ -362,9 +360,9 @@ public class PlayerStats : MonoBehaviour
 		TalkTimer -= Time.deltaTime * 1;
 		if (!(TalkTimer >= 0))
 		{
-			for (int i = 0; i < Extensions.get_length((global::System.Array)ArrayList.targets); i++)
+			for (int i = 0; i < ArrayList.targets.Length; i++)
 			{
-				if ((Object)ArrayList.targets[i] != (Object)gameObject)
+				if (ArrayList.targets[i] != gameObject)
 				{
 					if (!(Vector3.Distance(transform.position, ArrayList.targets[i].transform.position) >= 1.5f * Multiplies))
 					{
@@ -373,7 +371,7 @@ public class PlayerStats : MonoBehaviour
 							Multiplies *= 0.8f;
 							IdleTimer = Random.Range(2, 5);
 							path = new Vector3[0];
-							next = ((global::System.Array)path).Length - 1;
+							next = path.Length - 1;
 							TalkTimer = IdleTimer + 2;
 							AnimatorScript.SetBool("Walk", false);
 							AnimatorScript.SetBool("Idle", true);
@@ -397,14 +395,12 @@ public class PlayerStats : MonoBehaviour
 
 	public virtual void OnMouseDown()
 	{
-		GameObject[] players = (GameObject[])null;
-		players = GameObject.FindGameObjectsWithTag("Player");
-		for (int i = 0; i < Extensions.get_length((global::System.Array)players); i++)
+		GameObject[] players = GameObject.FindGameObjectsWithTag("Player");
+		for (int i = 0; i < players.Length; i++)
 		{
-			if ((Object)players[i] != (Object)gameObject && enabled)
+			if (players[i] != gameObject && enabled)
 			{
-				PlayerStats playerStats = (PlayerStats)null;
-				playerStats = (PlayerStats)players[i].GetComponent(typeof(PlayerStats));
+				PlayerStats playerStats = (PlayerStats)players[i].GetComponent(typeof(PlayerStats));
 				playerStats.ShowUI = false;
 				playerStats.TechTree = false;
 			}
@@ -415,13 +411,13 @@ public class PlayerStats : MonoBehaviour
 	public virtual void Movement()
 	{
 		checkComp = (PathFind)gameObject.GetComponent(typeof(PathFind));
-		if ((Object)checkComp != (Object)null && checkComp.Done)
+		if (checkComp != null && checkComp.Done)
 		{
-			path = new Vector3[Extensions.get_length((global::System.Array)checkComp.path)];
+			path = new Vector3[checkComp.path.Length];
 			path = checkComp.path;
 			UnityEngine.Object.Destroy((PathFind)GetComponent(typeof(PathFind)));
 		}
-		if (next == ((global::System.Array)path).Length - 1)
+		if (next == path.Length - 1)
 		{
 			AnimatorScript.SetBool("Walk", false);
 			AnimatorScript.SetBool("Idle", true);
@@ -429,7 +425,7 @@ public class PlayerStats : MonoBehaviour
 			IdleTimer = Random.Range(0, 5);
 			IdleTimer += Random.Range(0, 5);
 		}
-		if (Extensions.get_length((global::System.Array)path) != 0 && next != Extensions.get_length((global::System.Array)path) && !(Vector3.Distance(transform.position, path[next]) < 0.05f))
+		if (path.Length != 0 && next != path.Length && !(Vector3.Distance(transform.position, path[next]) < 0.05f))
 		{
 			AnimatorScript.SetBool("Walk", true);
 			AnimatorScript.SetBool("Idle", false);
@@ -437,7 +433,7 @@ public class PlayerStats : MonoBehaviour
 			transform.LookAt(path[next]);
 			transform.Translate(Vector3.forward * Time.deltaTime * MoveSpeed);
 		}
-		else if (next != Extensions.get_length((global::System.Array)path))
+		else if (next != path.Length)
 		{
 			next++;
 		}
@@ -446,7 +442,7 @@ public class PlayerStats : MonoBehaviour
 	public virtual void GrabPath()
 	{
 		checkComp = (PathFind)gameObject.GetComponent(typeof(PathFind));
-		if ((Object)checkComp == (Object)null)
+		if (checkComp == null)
 		{
 			path = new Vector3[0];
 			next = 0;

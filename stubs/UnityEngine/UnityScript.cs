@@ -54,9 +54,4 @@ namespace UnityScript.Lang
 			return a;
 		}
 	}
-
-	public static class Extensions
-	{
-		public static int get_length(System.Array a) => a.Length;
-	}
 }
