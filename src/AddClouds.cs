@@ -8,7 +8,6 @@ public class AddClouds : MonoBehaviour
 
 	public virtual void Start()
 	{
-		GameObject clouds = null;
-		clouds = (GameObject)UnityEngine.Object.Instantiate(Clouds, new Vector3(0, 0, 0), base.transform.rotation);
+		UnityEngine.Object.Instantiate(Clouds, new Vector3(0, 0, 0), base.transform.rotation);
 	}
 }

@@ -214,7 +214,6 @@ public class CarMission_Camera : MonoBehaviour
 			Player.transform.rotation = Quaternion.Lerp(Player.transform.rotation, rot,Timer - 5.5f);
 		}
 		
-		Vector3 rotE  =  transform.rotation.eulerAngles;
 		if (Timer> 7 && GameControl.SpecialMission) 	{
 			Timer = 0;
 			GameObject[] Turrets = GameObject.FindGameObjectsWithTag("Turret");

@@ -26,7 +26,7 @@ public class CarMission_Zombie : UnityEngine.MonoBehaviour
 		var mats = gameObject.GetComponentsInChildren(typeof(UnityEngine.Renderer));
 		foreach (UnityEngine.Renderer meshMat in mats)
 		{
-			if (((UnityEngine.Component) meshMat).tag == "Body")
+			if (meshMat.tag == "Body")
 				meshMat.material = TextureMat[UnityEngine.Random.Range(0,TextureMat.Length)];
 		}
 	}

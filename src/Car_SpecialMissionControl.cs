@@ -179,9 +179,7 @@ public class Car_SpecialMissionControl : MonoBehaviour
 			Vector3 RandPos = new Vector3(Random.Range(2f, Grid.GridSize*Grid.GridSquareSize-3), 0, Random.Range(2f, Grid.GridSize *Grid.GridSquareSize-3));
 			if(!Grid.GridList[Grid.GetN(RandPos)])
 			{
-				GameObject pickUpObject = null;
-				
-				pickUpObject = (GameObject)Instantiate(TargetPickUp[NTargets - 1],Grid.GetCoords(Grid.GetN(RandPos)), transform.rotation);
+				GameObject pickUpObject = (GameObject)Instantiate(TargetPickUp[NTargets - 1],Grid.GetCoords(Grid.GetN(RandPos)), transform.rotation);
 				
 				NTargets-=1;
 				

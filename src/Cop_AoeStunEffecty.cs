@@ -11,8 +11,7 @@ public class Cop_AoeStunEffecty : MonoBehaviour
 	{
 		for (int i = 0; i < 10; i++)
 		{
-			GameObject particle = null;
-			particle = (GameObject)UnityEngine.Object.Instantiate(Particles, base.transform.position, base.transform.rotation);
+			GameObject particle = (GameObject)UnityEngine.Object.Instantiate(Particles, base.transform.position, base.transform.rotation);
 			particle.transform.parent = base.transform;
 		}
 	}

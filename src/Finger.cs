@@ -25,6 +25,6 @@ public class Finger : MonoBehaviour
 
 	public virtual void OnGUI()
 	{
-		GUI.DrawTexture(new Rect(0, (float)Screen.height - (float)Screen.width * 0.15f + Mathf.Sin(Time.time * 10) * ((float)Screen.width * 0.05f), (float)Screen.width * 0.2f, (float)Screen.width * 0.2f), finger);
+		GUI.DrawTexture(new Rect(0, Screen.height - Screen.width * 0.15f + Mathf.Sin(Time.time * 10) * (Screen.width * 0.05f), Screen.width * 0.2f, Screen.width * 0.2f), finger);
 	}
 }

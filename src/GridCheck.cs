@@ -99,8 +99,7 @@ public class GridCheck : MonoBehaviour {
 				Destroy((PathFind)GetComponent(typeof(PathFind)));
 			}
 			if(((Nfence== 0) && (CameraScript.Target == null))){
-				GameObject[] whoHasPlayerTag;
-				whoHasPlayerTag = GameObject.FindGameObjectsWithTag("Player");
+				GameObject[] whoHasPlayerTag = GameObject.FindGameObjectsWithTag("Player");
 				CameraScript.SpawnZombies = true;
 				CameraScript.Target = whoHasPlayerTag[0];
 				Nfence = - 1;
@@ -140,8 +139,7 @@ public class GridCheck : MonoBehaviour {
 		if((((BoxCollider)terrain.GetComponent(typeof(BoxCollider))) !=null)){
 			((BoxCollider)terrain.GetComponent(typeof(BoxCollider))).size = new Vector3(4, 4);
 		}
-		GameObject[] Players;
-		Players = GameObject.FindGameObjectsWithTag("Player");
+		GameObject[] Players = GameObject.FindGameObjectsWithTag("Player");
 		if((!IsMainBase)){
 			this.transform.position = Players[0].transform.position;
 			Vector3 roundedPosition = this.transform.position;
@@ -193,9 +191,7 @@ public class GridCheck : MonoBehaviour {
 			x -= GridSize;
 			z++;
 		}
-		Vector3 Coords;
-		Coords = new Vector3((x * GridSquareSize), 0, (z * GridSquareSize));
-		return Coords;
+		return new Vector3((x * GridSquareSize), 0, (z * GridSquareSize));
 	}
 	
 	public virtual void  ChangeLayersRecursively (Transform trans, string name){

@@ -13,7 +13,7 @@ public class HeadFollow : MonoBehaviour
 
 	public virtual void Update()
 	{
-		Vector3 lookPoint = Camera.main.ScreenToWorldPoint(new Vector3((float)Screen.width * 2f - Input.mousePosition.x * 2f, (float)Screen.height * 2f - Input.mousePosition.y * 2f, -2f));
+		Vector3 lookPoint = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width * 2f - Input.mousePosition.x * 2f, Screen.height * 2f - Input.mousePosition.y * 2f, -2f));
 		lookPoint.y -= 2f;
 		Vector3 direction = (lookPoint - base.transform.position).normalized;
 		Quaternion rotation = Quaternion.LookRotation(direction);

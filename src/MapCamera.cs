@@ -201,8 +201,7 @@ public class MapCamera : MonoBehaviour
 				LoadBase = true;
 		}
 		if (LoadBase) {
-			LoadingScript loader = null;
-			loader = (LoadingScript)Instantiate (LoadingAnimation, transform.position, transform.rotation);
+			LoadingScript loader = (LoadingScript)Instantiate (LoadingAnimation, transform.position, transform.rotation);
 			loader.Level = "MainBase";
 			Destroy (this);
 		}

@@ -49,7 +49,7 @@ public class SpawnPoint : MonoBehaviour
                 }
             }
         }
-        if (SpawnRate < Timer && !IsInfinite && RandomPos(false) && noZombies && NWaves >= 0 && ArraysList.SpawnWave)
+        if (SpawnRate < Timer && !IsInfinite && FencesDone() && noZombies && NWaves >= 0 && ArraysList.SpawnWave)
         {
             NWaves = NWaves - 1;
             Timer = 0;
@@ -78,8 +78,7 @@ public class SpawnPoint : MonoBehaviour
         Timer = Timer + Time.deltaTime;
     }
 
-    public virtual bool RandomPos(
-        bool answer) => Grid.Nfence <= 0 ||
+    public virtual bool FencesDone() => Grid.Nfence <= 0 ||
                         Grid.FenceFix == false;
 
     public virtual void CheckZombies()

@@ -29,12 +29,11 @@ public class SupliesStack : MonoBehaviour
                         break;
                     }
 
-                    GameObject SupliesObj = null;
                     Vector3 Pos = transform.position;
                     Pos.x = Pos.x + n;
                     Pos.z = Pos.z + x;
                     Pos.y = yPos;
-                    SupliesObj = (GameObject)Instantiate(SupliesModel, Pos,
+                    GameObject SupliesObj = (GameObject)Instantiate(SupliesModel, Pos,
                         transform.rotation);
                     int angle = UnityEngine.Random.Range(0, 360);
                     Vector3 angles = SupliesObj.transform.eulerAngles;

@@ -83,8 +83,7 @@ public class TurretControllMIssiles : MonoBehaviour
 				Vector3 scale = transform.localScale;
 				scale.z = scaleZ;
 				transform.localScale = scale;
-				Missile bulletTurret = null;
-				bulletTurret = (Missile)Instantiate(bullet,BarrelPoint[i].position,transform.rotation);
+				Missile bulletTurret = (Missile)Instantiate(bullet,BarrelPoint[i].position,transform.rotation);
 				bulletTurret.Damage = Damage;
 				bulletTurret.ArraysList = ArraysList;
 				bulletTurret.Mechanic = Mechanic;

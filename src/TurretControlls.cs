@@ -97,12 +97,11 @@ public class TurretControlls : MonoBehaviour
 				}
 
 				AtackSpeedTimer = 0;
-				Projectile bulletTurret = null;
 				float scaleZ = InitialScale * 0.7f;
 				Vector3 scale = transform.localScale;
 				scale.z = scaleZ;
 				transform.localScale = scale;
-				bulletTurret = (Projectile)Instantiate(bullet,BarrelPoint.position,transform.rotation);
+				Projectile bulletTurret = (Projectile)Instantiate(bullet,BarrelPoint.position,transform.rotation);
 				bulletTurret.Target = CurrentTarget;
 				bulletTurret.Damage = Damage;
 				Zombie zombie = (Zombie)CurrentTarget.GetComponent(typeof(Zombie));

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using System.Linq;
 using System.Text;
 
 [Serializable]
@@ -18,19 +17,16 @@ public class UnlockCharacter : MonoBehaviour
 
 	public virtual void Update ()
 	{
-		for (int  i = 0; i < System.Linq.Enumerable.Count<UnityEngine.GameObject>(ArraysList.targets); i++)
+		for (int  i = 0; i < ArraysList.targets.Length; i++)
 		{
 			if (ArraysList.targets[i] != null && ArraysList.targets[i] != gameObject)
 			{
 				float distance = Vector3.Distance(transform.position,ArraysList.targets[i].transform.position);
-				if (distance >= (float)2)
-				{
-				}
-				else
+				if (distance < 2)
 				{
 					PlayerPrefs.SetString("Player" + 1,PlayerPrefs.GetString("Class" + WichCharacter));
 					PlayerPrefs.SetString("CurrentTeam","" + 0 + "z" + 1 + "z");
-					PlayerSpawn.gameObject.transform.position = transform.position - new Vector3((float)0,(float)0,1.5f);
+					PlayerSpawn.gameObject.transform.position = transform.position - new Vector3(0,0,1.5f);
 					PlayerSpawn.SplitString();
 					GoToMap GoTo = (GoToMap)FindObjectOfType(typeof(GoToMap));
 					Destroy(ArraysList.targets[i]);

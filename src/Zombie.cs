@@ -87,7 +87,7 @@ public class Zombie : MonoBehaviour
         SFXVolume = PlayerPrefs.GetFloat("SFXVolume");
         ThisTransform = transform;
         health *= 1 + (Scale / 6) + (ArraysList.maxLvl * 0.04f);
-        Damage *= 1 + (Scale / 12) + (ArraysList.maxLvl * 0.04f); ;
+        Damage *= 1 + (Scale / 12) + (ArraysList.maxLvl * 0.04f);
         Exp *= 1 + (ArraysList.maxLvl * 0.05f);
         Starthealth = health;
         InvokeRepeating("CheckHealth", 0, 0.2f);
@@ -302,10 +302,9 @@ public class Zombie : MonoBehaviour
             if (CurrentTarget != null && ((PriorityTargetScript)CurrentTarget.GetComponent(typeof(PriorityTargetScript))).enabled == true)
             {
                 ATCKMOVEtimer = 1;
-                ProjectileArch Pro_Proj = null;
-                Pro_Proj = (ProjectileArch)Instantiate(Bullet, ThisTransform.position + (Vector3.up / 2), ThisTransform.rotation);
-                Pro_Proj.Target = CurrentTarget.transform.position;
-                Pro_Proj.Damage = Damage;
+                ProjectileArch shot = (ProjectileArch)Instantiate(Bullet, ThisTransform.position + (Vector3.up / 2), ThisTransform.rotation);
+                shot.Target = CurrentTarget.transform.position;
+                shot.Damage = Damage;
                 if (((PriorityTargetScript)CurrentTarget.GetComponent(typeof(PriorityTargetScript))).health < 0)
                 {
 
@@ -331,10 +330,9 @@ public class Zombie : MonoBehaviour
             {
 
                 ATCKMOVEtimer = 1;
-                ProjectileArch Pro_Proj = null;
-                Pro_Proj = (ProjectileArch)Instantiate(Bullet, ThisTransform.position + (Vector3.up / 2), ThisTransform.rotation);
-                Pro_Proj.Target = CurrentTarget.transform.position;
-                Pro_Proj.Damage = Damage;
+                ProjectileArch shot = (ProjectileArch)Instantiate(Bullet, ThisTransform.position + (Vector3.up / 2), ThisTransform.rotation);
+                shot.Target = CurrentTarget.transform.position;
+                shot.Damage = Damage;
                 if ((AtackableTarget)CurrentTarget.GetComponent(typeof(AtackableTarget)) != null && ((AtackableTarget)CurrentTarget.GetComponent(typeof(AtackableTarget))).Health < 0)
                 {
                     CurrentTarget = null;
@@ -535,7 +533,7 @@ public class Zombie : MonoBehaviour
         }
         else if (next != path.Length)
         {
-            next = (int)(next + 1);
+            next = next + 1;
             RotateFloat = 0;
 
         }
@@ -566,8 +564,7 @@ public class Zombie : MonoBehaviour
             gameObject.AddComponent("PopDown");
             if (HealingSpike != null)
             {
-                GameObject Spike = null;
-                Spike = (GameObject)Instantiate(HealingSpike, ThisTransform.position, DeathAnim.transform.rotation);
+                GameObject Spike = (GameObject)Instantiate(HealingSpike, ThisTransform.position, DeathAnim.transform.rotation);
                 Vector3 spikeAngles = Spike.transform.eulerAngles;
                 spikeAngles.y = Spike.transform.eulerAngles.y + Random.Range(0, 360);
                 Spike.transform.eulerAngles = spikeAngles;

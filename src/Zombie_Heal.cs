@@ -25,7 +25,6 @@ public class Zombie_Heal : MonoBehaviour
 		if (!(Timer <= Cooldown))
 		{
 			Timer = 0;
-			GameObject healEffect;
 			GameObject[] targetsZombies = ArraysList.targetsZombies;
 			int i = 0;
 			int length = targetsZombies.Length;
@@ -37,8 +36,7 @@ public class Zombie_Heal : MonoBehaviour
 				}
 				i++;
 			}
-			healEffect = null;
-			healEffect = (GameObject)UnityEngine.Object.Instantiate(GraphicsHeal, base.transform.position + Vector3.up / 2, base.transform.rotation);
+			UnityEngine.Object.Instantiate(GraphicsHeal, base.transform.position + Vector3.up / 2, base.transform.rotation);
 		}
 	}
 }
