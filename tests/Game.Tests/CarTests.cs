@@ -4,7 +4,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// The car mission (jobs 18 and 19), played from the player's scene with seed 1, as a user steers it.
+// The car mission and its special mission, played from the player's scene with seed 1, as a user steers it.
 public class CarTests
 {
 	const string Cop = "zCopz50z7z1z8z0z0z50z0z0";

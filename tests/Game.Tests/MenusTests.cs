@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-// Jobs 1-4, 7-9 and 20 (menu, new game, continue, almanac, base, unlock, map, links) and the rules they rest on.
+// The menu, new game, continue, almanac, base, unlock, map and links, and the rules they rest on.
 public class MenusTests
 {
 	const string Cop = "zCopz50z7z1z8z0z0z50z0z0", Mechanic = "zMechanicz15z5z1z6z0z0z15z0z0";

@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Job 16 (turrets and special enemies) and the rules of the shots it rests on.
+// Turrets and special enemies, and the rules of the shots they rest on.
 public class ShotsTests
 {
 	static T Spawn<T>(T prefab, Vector3 pos) where T : Object => (T)Object.Instantiate(prefab, pos, Quaternion.Euler(0, 0, 0));

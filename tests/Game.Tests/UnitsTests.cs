@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Job 5 (the tutorial), job 11 (a wave level) and the rules of units and paths they rest on.
+// The tutorial, a wave level and the rules of units and paths they rest on.
 public class UnitsTests
 {
 	const string Cop = "zCopz50z7z1z8z0z0z50z0z0", Redneck = "zRedneckz35z9z1.2z10z0z0z35z0z0";
