@@ -1,5 +1,5 @@
 // Stand-in for the UnityScript runtime (Boo.Lang.Runtime and UnityScript.Lang) that Unity 4 ships and that the
-// scripts, converted from UnityScript, still call: string concatenation, loose equality, coercion, the JS Array.
+// scripts, converted from UnityScript, still call: string concatenation, coercion, the JS Array.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -12,14 +12,6 @@ namespace Boo.Lang.Runtime
 
 		public static string op_Addition(string lhs, string rhs) => lhs + rhs;
 		public static string op_Addition(string lhs, object rhs) => lhs + Text(rhs);
-
-		// Numbers compare by value whatever their type; anything else by Equals.
-		public static bool EqualityOperator(object lhs, object rhs)
-		{
-			if (lhs is IConvertible && rhs is IConvertible && !(lhs is string) && !(rhs is string))
-				return Convert.ToDouble(lhs, CultureInfo.InvariantCulture) == Convert.ToDouble(rhs, CultureInfo.InvariantCulture);
-			return Equals(lhs, rhs);
-		}
 
 		public static object Coerce(object value, Type toType)
 		{
